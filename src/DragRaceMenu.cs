@@ -149,6 +149,8 @@ public class DragRaceMenu : MonoBehaviour
 		play_gui = GUIItils.FindAndFit ("play_gui");
 		
 		homeOver_gui = GUIItils.FindAndFit ("homeOver_gui");
+		upgradeOver_gui = GUIItils.FindAndFit ("upgradeOver_gui");
+		settingsOver_gui = GUIItils.FindAndFit ("settingsOver_gui");
 		quickrace_gui = GUIItils.FindAndFit ("quickrace_gui");
 		practice_gui = GUIItils.FindAndFit ("practice_gui");
 		storymode_gui = GUIItils.FindAndFit ("storymode_gui");
@@ -234,6 +236,7 @@ public class DragRaceMenu : MonoBehaviour
 			StartCoroutine (switchtoSound (0, true, 1.0f));
 		} else if (comingfor == "settingspage") {
 			resetButtons (1, settingsOver_gui, settings_gui);
+			Invoke ("offsettingGui", 0.8f);
 			Invoke ("swapSound", 0.1f);
 			StartCoroutine (switchtoSound (0, true, 1.0f));
 		}
@@ -720,6 +723,10 @@ public class DragRaceMenu : MonoBehaviour
 						resetButtons (2, strip_line, store_gui);
 						iTween.FadeTo (buycoins_gui.gameObject, iTween.Hash ("alpha", 0.1f, "time", 0));
 						iTween.FadeTo (freecoins_gui.gameObject, iTween.Hash ("alpha", 1f, "time", 0));
+						buyCoins_go.SetActive (true);
+						freecoins_go.SetActive (true);
+						Store.InbuyScreen = true;
+						Store.Inminiscreen = false;
 						buycoinsgui ();
 
 
@@ -733,6 +740,8 @@ public class DragRaceMenu : MonoBehaviour
 							resetButtons (2, strip_line, store_gui);
 							iTween.FadeTo (buycoins_gui.gameObject, iTween.Hash ("alpha", 1f, "time", 0));
 							iTween.FadeTo (freecoins_gui.gameObject, iTween.Hash ("alpha", 0.1f, "time", 0));
+							Store.InbuyScreen = false;
+							Store.Inminiscreen = true;
 							asd = 0;
 							foreach (GUITexture tex in Menu_Textures) {
 								if (asd <= 16) {

@@ -65,6 +65,7 @@ public class Loading : MonoBehaviour
         // Cleared here so the next loading screen goes back to the normal reward or hint logic.
         DragRaceLvlComplete.comingfromLFpage=false;
         lvlcomplete.winneris="none";
+        loadNow=false;
         StartCoroutine("loadLevel");
         wheelPosition=new Rect(Screen.width/1.5f ,Screen.height/2 , Screen.width/12,Screen.width/12);
     }

@@ -1,0 +1,19 @@
+// Stand-in for the Prime31 Google In-App Billing plug-in (GooglePurchase, GoogleSkuInfo), not the real plug-in.
+namespace Prime31
+{
+	/// <summary>A bought product; only its id is kept.</summary>
+	public class GooglePurchase
+	{
+		public string productId { get; set; }
+
+		public override string ToString()
+		{
+			return "GooglePurchase " + productId;
+		}
+	}
+
+	/// <summary>A product's store listing; nothing of it is read.</summary>
+	public class GoogleSkuInfo
+	{
+	}
+}

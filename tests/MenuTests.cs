@@ -1,0 +1,223 @@
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// Jobs 1 to 7: the title and menu pages, the tutorial, the story tournaments, the store, the
+	/// promo code, more games and ads, and the loading screen.
+	/// </summary>
+	public class MenuTests
+	{
+		static int Page (Play p)
+		{
+			return (int)p.Get ("BgTextures", "bgNum");
+		}
+
+		[Fact]
+		public void TitleSlidesInAndATapOpensTheGameModePage ()
+		{
+			Play p = new Play ("Newuser", 4, "DTotalCoins", 1200);
+			Assert.False (p.Shows ("title_bg"));
+			p.Do ("wait 3");
+			Assert.True (p.Shows ("title_bg"));
+			p.Do ("tap taptocontinue", "wait 2");
+			Assert.Equal (3, Page (p));
+			Assert.True (p.Shows ("practice_gui") && p.Shows ("quickrace_gui") && p.Shows ("storymode_gui"));
+			Assert.Equal ("$1200", p.Text ("AvailableCons_txt"));
+		}
+
+		[Fact]
+		public void SettingsStoreAndHomeTabsOpenTheirPages ()
+		{
+			Play p = new Play ("Newuser", 4);
+			Race.ToGameMode (p);
+			p.Do ("tap settings_gui", "wait 2");
+			Assert.Equal (1, Page (p));
+			Assert.True (p.Shows ("soundbtn") && p.Shows ("promo_btn"));
+			p.Do ("tap store_gui", "wait 2");
+			Assert.Equal (2, Page (p));
+			Assert.True (p.Shows ("pack1"));
+			p.Do ("tap home_gui", "wait 2");
+			Assert.Equal (0, Page (p));
+			Assert.True (p.Shows ("title_bg"));
+		}
+
+		[Theory]
+		[InlineData ("gamemode", 3, "practice_gui")]
+		[InlineData ("selecttournment", 4, "stage1btn")]
+		[InlineData ("homepage", 0, "title_bg")]
+		[InlineData ("Storepage", 2, "pack1")]
+		[InlineData ("settingspage", 1, "promo_btn")]
+		public void AnotherSceneOpensThePageItAsksFor (string comingfor, int page, string shown)
+		{
+			Play p = new Play ("DragRaceMenu.comingfor", comingfor, "Newuser", 4);
+			p.Do ("wait 3");
+			Assert.Equal (page, Page (p));
+			Assert.True (p.Shows (shown));
+		}
+
+		[Fact]
+		public void NewPlayerGetsPopupOneAndOnlyPractice ()
+		{
+			Play p = new Play ();
+			p.Do ("wait 3", "tap taptocontinue", "wait 2");
+			Assert.Equal (0, p.Pref ("Newuser"));
+			Assert.True (p.Shows ("pop1"));
+			Assert.False (p.Shows ("upgrade_btn"));
+			p.Do ("tap pop_ok", "tap quickrace_gui", "tap storymode_gui", "wait 1");
+			Assert.Equal ("DragRacingMenu", p.Scene);
+			Assert.Equal (3, Page (p));
+			p.Do ("tap practice_gui", "wait 1");
+			Assert.Equal ("MainGame", p.Scene);
+		}
+
+		[Fact]
+		public void TutorialStepsFollowPracticeQuickRaceAndStory ()
+		{
+			Play p = new Play ();
+			Race.ToGameMode (p);
+			p.Do ("tap practice_gui", "wait 1");
+			Race.Start (p);
+			Race.Drive (p, "perfect");
+			Assert.Equal (1, p.Pref ("Newuser"));
+			p.Do ("wait 2");
+			Assert.True (p.Shows ("popUp1"));
+			p.Do ("tap ok_gui", "wait 3", "tap storymode_gui", "wait 1");
+			Assert.Equal (3, Page (p));
+			p.Do ("tap quickrace_gui", "wait 1");
+			Assert.Equal ("MainGame", p.Scene);
+			Race.Start (p);
+			Race.Drive (p, "perfect");
+			Assert.Equal (2, p.Pref ("Newuser"));
+			p.Do ("wait 2");
+			Assert.True (p.Shows ("popUp3"));
+			p.Do ("tap ok_gui", "wait 1");
+			Assert.Equal ("DragRacingUpgrade", p.Scene);
+			p.Do ("tap back_gui", "wait 3");
+			Assert.False (p.Shows ("upgrade_btn"));
+			p.Do ("tap storymode_gui", "wait 2");
+			Assert.True (p.Shows ("pop2"));
+			p.Do ("tap pop_ok");
+			Assert.Equal (4, p.Pref ("Newuser"));
+			p.Do ("tap home_gui", "wait 1", "tap taptocontinue", "wait 1");
+			Assert.True (p.Shows ("upgrade_btn"));
+		}
+
+		[Fact]
+		public void StoryStageGoesThroughLoadingToTheOpponentChoice ()
+		{
+			Play p = new Play ("Newuser", 4);
+			Race.ToGameMode (p);
+			p.Do ("tap storymode_gui", "wait 2");
+			Assert.Equal (4, Page (p));
+			p.Do ("tap stage1btn");
+			Assert.Equal ("loading", p.Scene);
+			p.Do ("wait 1");
+			Assert.Equal ("DragRaceSelectRacer", p.Scene);
+			Assert.Equal (1, p.Get ("DragRaceMenu", "tournamentNumber"));
+		}
+
+		[Theory]
+		[InlineData (4, "stage2btn", false)]
+		[InlineData (5, "stage2btn", true)]
+		[InlineData (9, "stage3btn", false)]
+		[InlineData (10, "stage3btn", true)]
+		[InlineData (14, "stage4btn", false)]
+		[InlineData (15, "stage4btn", true)]
+		public void StagesOpenAtFiveTenAndFifteenClearedOpponents (int cleared, string stage, bool opens)
+		{
+			Play p = new Play ("Newuser", 4, "UnlockedLevels", cleared);
+			Race.ToGameMode (p);
+			p.Do ("tap storymode_gui", "wait 2", "tap " + stage, "wait 1");
+			Assert.Equal (opens ? "DragRaceSelectRacer" : "DragRacingMenu", p.Scene);
+		}
+
+		[Fact]
+		public void StoreBuyGetsTheUnpaidAnswerAndGrantsNothing ()
+		{
+			Play p = new Play ("Newuser", 4, "DTotalCoins", 100);
+			Race.ToGameMode (p);
+			p.Do ("tap CoinsBuy_gui", "wait 2");
+			foreach (string pack in new string[] { "noads", "pack1", "pack2", "pack3", "pack4", "alllevels_btn", "allcars_btn" })
+				Assert.True (p.Shows (pack), pack);
+			p.Do ("tap pack1", "wait 1", "tap allcars_btn", "wait 1");
+			Assert.Contains ("purchaseFailedEvent", p.Log.ToString ());
+			Assert.Equal (100, p.Pref ("DTotalCoins"));
+			Assert.True (p.Shows ("pack1") && p.Shows ("allcars_btn"));
+			Assert.NotEqual ("true", p.PrefText ("allCarsBuyed"));
+		}
+
+		[Fact]
+		public void PurchaseThatSucceedsGrantsItsCoinsOrUnlockAndHidesItsButton ()
+		{
+			Play p = new Play ("DragRaceMenu.comingfor", "Storepage", "Newuser", 4, "DTotalCoins", 100);
+			p.Do ("wait 2");
+			p.Purchase ("com.integer.dragracing2015.40kcash");
+			p.Purchase ("com.integer.dragracing2015.alllevels");
+			p.Do ("wait 1");
+			Assert.Equal (40100, p.Pref ("DTotalCoins"));
+			Assert.Equal (20, p.Pref ("UnlockedLevels"));
+			Assert.False (p.Shows ("pack1") || p.Shows ("alllevels_btn"));
+			Assert.True (p.Shows ("pack2"));
+		}
+
+		[Fact]
+		public void FreeCoinsPayLikeShareAndDownloadOnce ()
+		{
+			Play p = new Play ("DragRaceMenu.comingfor", "Storepage", "Newuser", 4);
+			p.Do ("wait 2", "tap freecoins_gui", "wait 2", "tap like_free", "tap share_free", "tap download_free", "wait 6");
+			Assert.Equal (1000 + 1000 + 2500, p.Pref ("DTotalCoins"));
+			Assert.False (p.Shows ("like_free") || p.Shows ("share_free") || p.Shows ("download_free"));
+			p = new Play ("DragRaceMenu.comingfor", "Storepage", "Newuser", 4, "DTotalCoins", 10, "likedFree", "true");
+			p.Do ("wait 2", "tap freecoins_gui", "wait 2", "tap like_free", "wait 6");
+			Assert.Equal (10, p.Pref ("DTotalCoins"));
+		}
+
+		[Fact]
+		public void PromoCodeCreditsOnceAndItsButtonGoes ()
+		{
+			Play p = new Play ("Newuser", 4);
+			Race.ToGameMode (p);
+			p.Do ("tap settings_gui", "wait 2", "tap promo_btn", "type WRONG");
+			Assert.Equal (0, p.Pref ("DTotalCoins"));
+			p.Do ("tap promo_btn", "type PROMO2015", "tap promo_btn", "type PROMO2015");
+			Assert.Equal (80000, p.Pref ("DTotalCoins"));
+			p.Do ("tap home_gui", "wait 2", "tap taptocontinue", "wait 2", "tap settings_gui", "wait 2");
+			Assert.False (p.Shows ("promo_btn"));
+			Assert.True (p.Shows ("soundbtn"));
+		}
+
+		[Fact]
+		public void MoreGamesAndMenuAdsReachTheSdkUntilNoAdsIsBought ()
+		{
+			Play p = new Play ("Newuser", 4);
+			Race.ToGameMode (p);
+			p.Do ("tap moregames_gui", "wait 1");
+			Assert.Contains ("ad for page MENU", p.Log.ToString ());
+			Assert.Contains ("OpenURL", p.Log.ToString ());
+			p = new Play ("Newuser", 4, "NoAdsDone", "true");
+			p.Do ("wait 3");
+			Assert.DoesNotContain ("ad for page", p.Log.ToString ());
+		}
+
+		[Theory]
+		[InlineData ("MainGame", "REWARD FOR THIS RACE IS  $2000", "tap storymode_gui", "wait 2", "tap stage1btn", "wait 1", "tap opponent1", "wait 2", "tap select_gui")]
+		[InlineData ("MainGame", "REWARD FOR THIS RACE IS  $1500", "tap quickrace_gui", "wait 1", "tap select_gui")]
+		[InlineData ("DragRacingMenu", "YOU MUST SELECT A GAME MODE TO START THE RACE.", "tap upgrade_gui", "wait 1", "tap select_gui")]
+		[InlineData ("DragRacingUpgrade", null, "tap upgrade_gui")]
+		public void LoadingShowsTheRewardTheModeLineOrAHintThenLoads (string next, string line, params string[] commands)
+		{
+			Play p = new Play ("Newuser", 4);
+			Race.ToGameMode (p);
+			p.Do (commands);
+			Assert.Equal ("loading", p.Scene);
+			string shown = p.Text ("hint_txt");
+			if (line != null)
+				Assert.Equal (line, shown);
+			else
+				Assert.True (shown.Length > 0 && !shown.Contains ("REWARD") && !shown.Contains ("GAME MODE"), shown);
+			p.Do ("wait 1");
+			Assert.Equal (next, p.Scene);
+		}
+	}
+}

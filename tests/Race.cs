@@ -1,0 +1,42 @@
+namespace Tests
+{
+	/// <summary>
+	/// How a player gets into and through a race.
+	/// </summary>
+	static class Race
+	{
+		/// <summary>
+		/// From the title of a fresh game to the game-mode page, closing the first-run popup.
+		/// </summary>
+		public static void ToGameMode (Play p)
+		{
+			p.Do ("wait 3", "tap taptocontinue", "wait 2");
+			if (p.Shows ("pop1"))
+				p.Do ("tap pop_ok");
+		}
+
+		/// <summary>
+		/// Past tap-to-continue, revs, and waits for the countdown's go.
+		/// </summary>
+		public static void Start (Play p)
+		{
+			p.Do ("tap taptocontinue", "hold acc", "wait 1", "release");
+			p.Until (() => (bool)p.Get ("camfollow", "GameStartNow"), 10);
+		}
+
+		/// <summary>
+		/// Shifts up each time the needle reaches the zone, or a hint pauses the race, until the race
+		/// page is left.
+		/// </summary>
+		public static void Drive (Play p, string zone)
+		{
+			p.Until (() => {
+				if (p.Scene != "MainGame")
+					return true;
+				if (!(bool)p.Get ("multitouch", "falldownNeedle") && ((string)p.Get ("camfollow", "ShiftName") == zone || (bool)p.Get ("SpeedometerDallelix", "stoppedforhelp")))
+					p.Do ("tap gearup");
+				return false;
+			}, 90);
+		}
+	}
+}
