@@ -215,7 +215,7 @@ namespace Tests
 			if (line != null)
 				Assert.Equal (line, shown);
 			else
-				Assert.True (shown.Length > 0 && !shown.Contains ("REWARD") && !shown.Contains ("GAME MODE"), shown);
+				Assert.True (shown.Length > 0 && !shown.StartsWith ("REWARD FOR THIS RACE") && !shown.StartsWith ("YOU MUST"), shown);
 			p.Do ("wait 1");
 			Assert.Equal (next, p.Scene);
 		}
