@@ -50,7 +50,8 @@ public class SpeedometerDallelix : MonoBehaviour
 		} else if (stoppedforhelp) {
 			return;
 		} else if (multitouch.falldownNeedle) {
-			angle = Mathf.MoveTowards (angle, carControlls.mee.cyvizaCarRpms [0], fallSpeed * Time.deltaTime);
+			// The needle never falls below its rest.
+			angle = Mathf.MoveTowards (angle, Mathf.Max (carControlls.mee.cyvizaCarRpms [0], restAngle), fallSpeed * Time.deltaTime);
 		} else if (multitouch.raiseupNeedle) {
 			angle = Mathf.Min (angle + raiseSpeed * Time.deltaTime, maxAngle);
 		} else {

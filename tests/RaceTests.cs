@@ -1,0 +1,259 @@
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// Jobs 8 to 11: the opponent choice, the car choice, the race and the level-complete page.
+	/// </summary>
+	public class RaceTests
+	{
+		static string Zone (Play p)
+		{
+			return (string)p.Get ("camfollow", "ShiftName");
+		}
+
+		static float Coins (Play p)
+		{
+			return (float)p.Get ("DragRaceMenu", "TotalCoins");
+		}
+
+		/// <summary>
+		/// A quick race past the tutorial's first steps (Newuser 1 needs no car, later steps choose
+		/// car 0), on its start line.
+		/// </summary>
+		static Play QuickRace (int newuser)
+		{
+			Play p = new Play ("Newuser", newuser);
+			Race.ToGameMode (p);
+			p.Do ("tap quickrace_gui", "wait 1");
+			if (p.Scene == "DragRacingUpgrade")
+				p.Do ("tap select_gui", "wait 1");
+			Race.Start (p);
+			return p;
+		}
+
+		/// <summary>
+		/// Story mode, stage 1, its first opponent not yet beaten, through the car choice.
+		/// </summary>
+		static Play StoryRace (params object[] prefs)
+		{
+			Play p = new Play (prefs);
+			Race.ToGameMode (p);
+			p.Do ("tap storymode_gui", "wait 2", "tap stage1btn", "wait 2", "tap opponent1", "wait 2", "tap select_gui", "wait 1");
+			Assert.Equal ("MainGame", p.Scene);
+			Race.Start (p);
+			return p;
+		}
+
+		static void ShiftAt (Play p, string zone)
+		{
+			p.Until (() => Zone (p) == zone && !(bool)p.Get ("multitouch", "falldownNeedle"));
+			p.Do ("tap gearup");
+		}
+
+		[Fact]
+		public void OpponentChoiceShowsClearedNextAndLockedAndStartsTheRace ()
+		{
+			Play p = new Play ("Newuser", 4, "UnlockedLevels", 2);
+			Race.ToGameMode (p);
+			p.Do ("tap storymode_gui", "wait 2", "tap stage1btn", "wait 2");
+			Assert.True (p.Shows ("opponent2(cleared)") && p.Shows ("opponent3(next)") && p.Shows ("opponent4(locked)") && p.Shows ("stage1btnboss(locked)"));
+			p.Do ("tap opponent4", "wait 2");
+			Assert.Equal ("DragRaceSelectRacer", p.Scene);
+			p.Do ("tap opponent3", "wait 2");
+			Assert.Equal ("DragRacingUpgrade", p.Scene);
+			p.Do ("tap select_gui", "wait 1");
+			Assert.Equal ("MainGame", p.Scene);
+			Assert.Equal (2, p.Get ("multiGuiholder_cyviza", "currentOpponentNumber"));
+			Assert.Equal (1, p.Get ("AllPaths", "rrca"));
+		}
+
+		[Theory]
+		[InlineData ("home_gui", "DragRacingMenu", 4)]
+		[InlineData ("settings_gui", "DragRacingMenu", 1)]
+		[InlineData ("store_gui", "DragRacingMenu", 2)]
+		[InlineData ("upgrade_gui", "DragRacingUpgrade", -1)]
+		[InlineData ("play_gui", "DragRacingUpgrade", -1)]
+		public void OpponentChoiceButtonsRoute (string button, string scene, int page)
+		{
+			Play p = new Play ("Newuser", 4);
+			Race.ToGameMode (p);
+			p.Do ("tap storymode_gui", "wait 2", "tap stage1btn", "wait 2", "tap " + button, "wait 3");
+			Assert.Equal (scene, p.Scene);
+			if (page >= 0)
+				Assert.Equal (page, p.Get ("BgTextures", "bgNum"));
+		}
+
+		[Fact]
+		public void CarChoiceTakesAnOwnedCarForTheRaceAndRefusesAnother ()
+		{
+			Play p = new Play ("Newuser", 4, "vehiclebuyed2", 1);
+			Race.ToGameMode (p);
+			p.Do ("tap quickrace_gui", "wait 1", "tap next_gui");
+			Assert.True (p.Shows ("lock_gui"));
+			p.Do ("tap select_gui", "wait 1");
+			Assert.Equal ("DragRacingUpgrade", p.Scene);
+			p.Do ("tap next_gui");
+			Assert.False (p.Shows ("lock_gui"));
+			p.Do ("tap select_gui", "wait 1");
+			Assert.Equal ("MainGame", p.Scene);
+			Assert.Equal ("car2_color", p.Find ("Carbody").renderer.material.mainTexture.name);
+			Assert.Equal ("car2_rims", p.Find ("wheelFL").renderer.material.mainTexture.name);
+			Assert.Equal ("car2_vinyl", p.Find ("vinyl").renderer.material.mainTexture.name);
+		}
+
+		[Fact]
+		public void CarChosenWithoutAGameModeGoesBackToTheGameModePage ()
+		{
+			Play p = new Play ("Newuser", 4, "allCarsBuyed", "true");
+			Race.ToGameMode (p);
+			p.Do ("tap upgrade_gui", "wait 1", "tap prev_gui", "tap select_gui", "wait 3");
+			Assert.Equal ("DragRacingMenu", p.Scene);
+			Assert.Equal (3, p.Get ("BgTextures", "bgNum"));
+			Assert.True ((bool)p.Get ("DragRacingUpgrade", "carselected"));
+		}
+
+		[Fact]
+		public void NewPlayersPracticeRaceRunsFromTapToContinueToTheLevelCompletePage ()
+		{
+			Play p = new Play ();
+			Race.ToGameMode (p);
+			p.Do ("tap practice_gui", "wait 1", "tap taptocontinue", "hold acc", "wait 1");
+			Assert.True (p.Find ("needle").transform.localEulerAngles.y > 200);
+			p.Do ("release", "wait 1");
+			Assert.False ((bool)p.Get ("camfollow", "GameStartNow"));
+			p.Do ("wait 3");
+			Assert.True ((bool)p.Get ("camfollow", "GameStartNow"));
+			Race.Drive (p, "perfect");
+			Assert.True ((float)p.Get ("EnemyAi", "Maxenemyspeed") <= 9);
+			Assert.Equal ("Hero", p.Get ("lvlcomplete", "winneris"));
+			Assert.Equal (1 * 100 + 3 * 200, Coins (p));
+			Assert.Equal ("DragRacingLevelComplete", p.Scene);
+			Assert.True (p.Shows ("youwon"));
+		}
+
+		[Fact]
+		public void LearnModeHintPausesTheRaceUntilTheShift ()
+		{
+			Play p = new Play ();
+			Race.ToGameMode (p);
+			p.Do ("tap practice_gui", "wait 1");
+			Race.Start (p);
+			p.Until (() => Zone (p) == "good");
+			p.Do ("wait 2");
+			Assert.True ((bool)p.Get ("SpeedometerDallelix", "stoppedforhelp"));
+			Assert.True (p.Shows ("help3"));
+			float x = p.Find ("Player").transform.position.x;
+			p.Do ("wait 1");
+			Assert.InRange (p.Find ("Player").transform.position.x, x, x + 0.5f);
+			p.Do ("tap gearup", "wait 1.5");
+			Assert.False ((bool)p.Get ("SpeedometerDallelix", "stoppedforhelp"));
+			Assert.False (p.Shows ("help3"));
+			Assert.True (p.Find ("Player").transform.position.x > x);
+		}
+
+		[Fact]
+		public void ShiftsAreGradedByTheNeedleZoneAndGoodAndPerfectPay ()
+		{
+			Play p = QuickRace (1);
+			ShiftAt (p, "early");
+			Assert.Equal (0, Coins (p));
+			Assert.True (p.Shows ("yellowlight"));
+			ShiftAt (p, "good");
+			Assert.Equal (100, Coins (p));
+			ShiftAt (p, "perfect");
+			Assert.Equal (300, Coins (p));
+			Assert.Equal (3, p.Get ("carControlls", "gearNum"));
+			Assert.Equal ("4", p.Text ("geartext"));
+			p.Do ("wait 1", "tap geardown");
+			Assert.Equal (2, p.Get ("carControlls", "gearNum"));
+			Assert.Equal (300, Coins (p));
+		}
+
+		[Fact]
+		public void ThreeEarlyShiftsStallTheEngineOnlyPastTheTutorial ()
+		{
+			Play p = QuickRace (4);
+			for (int i = 0; i < 3; i++)
+				ShiftAt (p, "early");
+			p.Do ("wait 2");
+			Assert.True ((bool)p.Get ("SpeedometerDallelix", "engineStalled"));
+			p.Do ("wait 4");
+			Assert.Equal ("DragRacingLevelComplete", p.Scene);
+			Assert.True (p.Shows ("enginestalled"));
+			p = QuickRace (1);
+			for (int i = 0; i < 3; i++)
+				ShiftAt (p, "early");
+			p.Do ("wait 2");
+			Assert.False ((bool)p.Get ("SpeedometerDallelix", "engineStalled"));
+		}
+
+		[Fact]
+		public void NeedleHeldInTheRedStallsUnlessShiftedLate ()
+		{
+			Play p = QuickRace (1);
+			ShiftAt (p, "late");
+			p.Do ("wait 1");
+			Assert.False ((bool)p.Get ("SpeedometerDallelix", "engineStalled"));
+			p.Until (() => Zone (p) == "late");
+			Assert.True (p.Shows ("red1light"));
+			p.Do ("wait 2");
+			Assert.True ((bool)p.Get ("SpeedometerDallelix", "engineStalled"));
+		}
+
+		[Fact]
+		public void StoryWinPaysTheRewardAndUnlocksTheNextOpponentOnce ()
+		{
+			Play p = StoryRace ("Newuser", 4, "DTotalCoins", 50);
+			Race.Drive (p, "perfect");
+			Assert.Equal ("Hero", p.Get ("lvlcomplete", "winneris"));
+			Assert.Equal (1, p.Pref ("UnlockedLevels"));
+			Assert.Equal (50 + 4 * 200 + 2000, p.Pref ("DTotalCoins"));
+			Assert.Equal ("Reward $2000", p.Text ("score_label_4"));
+			Assert.Equal ("$2850", p.Text ("score_label_5"));
+			Assert.Equal ("$800", p.Text ("score_value_3"));
+			p.Do ("tap play_gui", "wait 2");
+			Assert.Equal ("DragRaceSelectRacer", p.Scene);
+			p = StoryRace ("Newuser", 4, "UnlockedLevels", 3);
+			Race.Drive (p, "perfect");
+			Assert.Equal (3, p.Pref ("UnlockedLevels"));
+		}
+
+		[Fact]
+		public void OpponentFirstOverTheLineWinsAndASecondStoryLossOffersTheUpgrade ()
+		{
+			Play p = StoryRace ("Newuser", 4);
+			Race.Drive (p, "late");
+			Assert.Equal ("Opponent", p.Get ("lvlcomplete", "winneris"));
+			Assert.Equal (0, p.Pref ("UnlockedLevels"));
+			Assert.True (p.Shows ("youlost"));
+			Assert.Equal ("Reward $2000", p.Text ("score_label_10"));
+			p.Do ("wait 2");
+			Assert.False (p.Shows ("popUp2"));
+			p.Do ("tap play_gui", "wait 2", "tap opponent1", "wait 2");
+			Assert.Equal ("MainGame", p.Scene);
+			Race.Start (p);
+			Race.Drive (p, "late");
+			p.Do ("wait 2");
+			Assert.True (p.Shows ("popUp2") && p.Shows ("buyGui"));
+			p.Do ("tap home_gui", "wait 1");
+			Assert.Equal ("DragRacingLevelComplete", p.Scene);
+			p.Do ("tap buyGui", "wait 1");
+			Assert.Equal ("DragRacingUpgrade", p.Scene);
+		}
+
+		[Theory]
+		[InlineData ("home_gui", 0)]
+		[InlineData ("store_gui", 2)]
+		[InlineData ("add_coins", 2)]
+		[InlineData ("play_gui", 3)]
+		public void LevelCompleteButtonsRoute (string button, int page)
+		{
+			Play p = QuickRace (4);
+			Race.Drive (p, "perfect");
+			p.Do ("tap " + button, "wait 3");
+			Assert.Equal ("DragRacingMenu", p.Scene);
+			Assert.Equal (page, p.Get ("BgTextures", "bgNum"));
+		}
+	}
+}
