@@ -32,7 +32,8 @@ public class camfollow : MonoBehaviour
 	public static int helpCount;
 	public static float lerpspeed = 1;
 	public static bool CamtobeLerp, camMove;
-	public static float TrackWidth = 100;
+	// The race's length along x, for the position marker HeroRef.
+	public static float TrackWidth = 300;
 	public static int displayMinutes, displaySeconds;
 	static float startTime;
 
