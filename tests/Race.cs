@@ -1,3 +1,5 @@
+using System;
+
 namespace Tests
 {
 	/// <summary>
@@ -25,13 +27,13 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// Shifts up each time the needle reaches the zone, or a hint pauses the race, until the race
-		/// page is left.
+		/// Shifts up each time the needle reaches the zone, or a hint pauses the race, until done
+		/// holds: by default, until the race page is left.
 		/// </summary>
-		public static void Drive (Play p, string zone)
+		public static void Drive (Play p, string zone, Func<bool> done = null)
 		{
 			p.Until (() => {
-				if (p.Scene != "MainGame")
+				if (done != null ? done () : p.Scene != "MainGame")
 					return true;
 				if (!(bool)p.Get ("multitouch", "falldownNeedle") && ((string)p.Get ("camfollow", "ShiftName") == zone || (bool)p.Get ("SpeedometerDallelix", "stoppedforhelp")))
 					p.Do ("tap gearup");

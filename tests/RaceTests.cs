@@ -212,11 +212,34 @@ namespace Tests
 			Assert.Equal ("Reward $2000", p.Text ("score_label_4"));
 			Assert.Equal ("$2850", p.Text ("score_label_5"));
 			Assert.Equal ("$800", p.Text ("score_value_3"));
+			p.Do ("wait 2", "tap fshare");
+			Assert.Contains ("ad for page LEVELCOMPLETE", p.Log.ToString ());
+			Assert.Contains ("share", p.Log.ToString ());
 			p.Do ("tap play_gui", "wait 2");
 			Assert.Equal ("DragRaceSelectRacer", p.Scene);
 			p = StoryRace ("Newuser", 4, "UnlockedLevels", 3);
 			Race.Drive (p, "perfect");
 			Assert.Equal (3, p.Pref ("UnlockedLevels"));
+		}
+
+		[Fact]
+		public void BeatingAStageBossShowsTheStageClearedPopup ()
+		{
+			Play p = new Play ("Newuser", 4, "UnlockedLevels", 4, "DTotalCoins", 0);
+			Race.ToGameMode (p);
+			p.Do ("tap storymode_gui", "wait 2", "tap stage1btn", "wait 2");
+			Assert.True (p.Shows ("stage1btnboss(next)"));
+			p.Do ("tap stage1btnboss", "wait 2", "tap select_gui", "wait 1");
+			Race.Start (p);
+			Race.Drive (p, "perfect");
+			Assert.Equal (5, p.Pref ("UnlockedLevels"));
+			Assert.Equal (4 * 200 + 5000, p.Pref ("DTotalCoins"));
+			p.Do ("tap play_gui", "wait 2");
+			Assert.True (p.Shows ("popUp1"));
+			p.Do ("tap opponent1", "wait 1");
+			Assert.Equal ("DragRaceSelectRacer", p.Scene);
+			p.Do ("tap ok_gui", "wait 2");
+			Assert.Equal (4, p.Get ("BgTextures", "bgNum"));
 		}
 
 		[Fact]
@@ -229,6 +252,7 @@ namespace Tests
 			Assert.True (p.Shows ("youlost"));
 			Assert.Equal ("Reward $2000", p.Text ("score_label_10"));
 			p.Do ("wait 2");
+			Assert.Contains ("ad for page LEVELFAIL", p.Log.ToString ());
 			Assert.False (p.Shows ("popUp2"));
 			p.Do ("tap play_gui", "wait 2", "tap opponent1", "wait 2");
 			Assert.Equal ("MainGame", p.Scene);

@@ -35,20 +35,6 @@ namespace Tests
 			return (float)(p.Find (a).transform.position - p.Find (b).transform.position).magnitude;
 		}
 
-		/// <summary>
-		/// Race.Drive's shifting, until done holds.
-		/// </summary>
-		static void DriveUntil (Play p, Func<bool> done)
-		{
-			p.Until (() => {
-				if (done ())
-					return true;
-				if (!(bool)p.Get ("multitouch", "falldownNeedle") && ((string)p.Get ("camfollow", "ShiftName") == "perfect" || (bool)p.Get ("SpeedometerDallelix", "stoppedforhelp")))
-					p.Do ("tap gearup");
-				return false;
-			}, 60);
-		}
-
 		static int Tracks (Play p)
 		{
 			return (int)p.Get ("PathChanger", "TracksCalledtimes");
@@ -59,16 +45,16 @@ namespace Tests
 		{
 			Play p = ToRace ();
 			Race.Start (p);
-			DriveUntil (p, () => Tracks (p) > 0);
+			Race.Drive (p, "perfect", () => Tracks (p) > 0);
 			Assert.InRange (X (p, "Player"), 55, 62);
 			// Turn0 is in use, so the pick (0 or 1) becomes Turn1, placed at p0.
 			At (p.Find ("Turn1"), 0, -0.57f, -20.74515f);
-			DriveUntil (p, () => Tracks (p) > 1);
+			Race.Drive (p, "perfect", () => Tracks (p) > 1);
 			Assert.InRange (X (p, "Player"), 155, 162);
 			// Turn1 is in use: a pick of 1 wraps to Turn0, placed at p1; Turn2 is never picked.
 			At (p.Find ("Turn0"), 100, -0.57f, -20.74515f);
 			At (p.Find ("Turn2"), 250, -0.57f, -20.74515f);
-			DriveUntil (p, () => Tracks (p) > 2);
+			Race.Drive (p, "perfect", () => Tracks (p) > 2);
 			// Turn0 is in use again: Turn1 goes to p0, and Turn0 stays.
 			At (p.Find ("Turn0"), 100, -0.57f, -20.74515f);
 			At (p.Find ("Turn1"), 0, -0.57f, -20.74515f);
@@ -125,7 +111,7 @@ namespace Tests
 			bool[] was = new bool[8], gone = new bool[8];
 			int dropped = 0, reused = 0;
 			Race.Start (p);
-			DriveUntil (p, () => {
+			Race.Drive (p, "perfect", () => {
 				if (p.Scene != "MainGame" || X (p, "ChasisCollider") > 250)
 					return true;
 				float hero = X (p, "ChasisCollider");
@@ -163,7 +149,7 @@ namespace Tests
 			p.Do ("wait 0.2");
 			At (p.Find ("StartCamera"), 0, 3.5f, -10);
 			Race.Start (p);
-			DriveUntil (p, () => X (p, "Player") > 40);
+			Race.Drive (p, "perfect", () => X (p, "Player") > 40);
 			float hero = X (p, "Player");
 			At (p.Find ("StartCamera"), hero, 3.5f, -10);
 			At (p.Find ("ChaseCamera"), hero - 5, 3.5f, 0);
