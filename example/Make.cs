@@ -45,17 +45,6 @@ namespace Example
 			return go.AddComponent<T> ();
 		}
 
-		public static Texture2D[] Textures (int count)
-		{
-			Texture2D[] all = new Texture2D[count];
-			for (int i = 0; i < count; i++)
-				all [i] = new Texture2D (64, 64);
-			return all;
-		}
-
-		/// <summary>
-		/// Blank textures named after what they stand for (show prints a GUITexture's texture name).
-		/// </summary>
 		public static Texture2D[] Textures (params string[] names)
 		{
 			Texture2D[] all = new Texture2D[names.Length];

@@ -168,7 +168,7 @@ namespace Example
 
 			shiftholder shifts = Make.Obj ("shiftholder", 0, 0).AddComponent<shiftholder> ();
 			shifts.shiftholders = shiftLabel.gameObject;
-			shifts.shiftss = Make.Textures (4);
+			shifts.shiftss = Make.Textures ("early", "good", "perfect", "late");
 
 			// The race camera, its intro flight and the colliders its rays find.
 			GameObject raceCamera = Solid ("RaceCamera", new Vector3 (-30, 15, -40));

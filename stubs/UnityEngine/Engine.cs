@@ -334,40 +334,19 @@ namespace UnityEngine
 		static void CallAll(string name)
 		{
 			foreach (GameObject go in objects.ToArray())
-			{
-				if (go.destroyed || !go.activeInHierarchy) continue;
-				foreach (Component c in go.components.ToArray())
-				{
-					MonoBehaviour mb = c as MonoBehaviour;
-					if (!Runs(mb)) continue;
-					MethodInfo m = FindMethod(mb.GetType(), name, 0);
-					if (m != null) Call(mb, m, null);
-				}
-			}
+				SendCallback(go, name);
 		}
 
-		// Sends a one-argument engine callback (OnTriggerEnter) to the running scripts of an object.
-		internal static void SendCallback(GameObject go, string name, object arg)
+		// Sends an engine callback (Update, OnTriggerEnter, ...) to the running scripts of an object.
+		internal static void SendCallback(GameObject go, string name, params object[] args)
 		{
 			if (go.destroyed || !go.activeInHierarchy) return;
 			foreach (Component c in go.components.ToArray())
 			{
 				MonoBehaviour mb = c as MonoBehaviour;
 				if (!Runs(mb)) continue;
-				MethodInfo m = FindMethod(mb.GetType(), name, 1);
-				if (m != null) Call(mb, m, new[] { arg });
-			}
-		}
-
-		static void SendCallback(GameObject go, string name)
-		{
-			if (go.destroyed || !go.activeInHierarchy) return;
-			foreach (Component c in go.components.ToArray())
-			{
-				MonoBehaviour mb = c as MonoBehaviour;
-				if (!Runs(mb)) continue;
-				MethodInfo m = FindMethod(mb.GetType(), name, 0);
-				if (m != null) Call(mb, m, null);
+				MethodInfo m = FindMethod(mb.GetType(), name, args.Length);
+				if (m != null) Call(mb, m, args.Length == 0 ? null : args);
 			}
 		}
 
