@@ -16,13 +16,8 @@ namespace Example
 		static Vector2 heldAt;
 		static bool holding;
 
-		/// <summary>
-		/// args: optionally a file that keeps the prefs from one run to the next, as a device does.
-		/// </summary>
 		public static void Main (string[] args)
 		{
-			if (args.Length > 0)
-				PlayerPrefs.File = args [0];
 			Boot ();
 			string line;
 			while ((line = Console.In.ReadLine ()) != null)

@@ -1,9 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine), not the engine itself: Application, Time, Debug, PlayerPrefs, Resources and the coroutine yield types.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
-using System.IO;
-using System.Text;
 
 namespace UnityEngine
 {
@@ -39,22 +36,10 @@ namespace UnityEngine
 		public static void Log(object message) { Console.Error.WriteLine(message == null ? "Null" : message.ToString()); }
 	}
 
-	// Kept in memory; when File names a path, it is read from there and Save writes it back.
+	// Kept in memory only: each run starts as a first install.
 	public static class PlayerPrefs
 	{
 		static readonly Dictionary<string, object> prefs = new Dictionary<string, object>();
-		static string file;
-
-		public static string File
-		{
-			get { return file; }
-			set
-			{
-				file = value;
-				prefs.Clear();
-				if (!string.IsNullOrEmpty(file) && System.IO.File.Exists(file)) Load(file);
-			}
-		}
 
 		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
 		public static int GetInt(string key) { return GetInt(key, 0); }
@@ -72,48 +57,8 @@ namespace UnityEngine
 		}
 		public static void SetString(string key, string value) { prefs[key] = value ?? string.Empty; }
 
-		// One line a pref: type (i or s), tab, key, tab, value; backslash escapes tab, newline and backslash.
-		public static void Save()
-		{
-			if (string.IsNullOrEmpty(file)) return;
-			StringBuilder sb = new StringBuilder();
-			foreach (KeyValuePair<string, object> p in prefs)
-			{
-				string type = p.Value is int ? "i" : "s";
-				string value = p.Value is int ? ((int)p.Value).ToString(CultureInfo.InvariantCulture) : (string)p.Value;
-				sb.Append(type).Append('\t').Append(Escape(p.Key)).Append('\t').Append(Escape(value)).Append('\n');
-			}
-			System.IO.File.WriteAllText(file, sb.ToString());
-		}
-
-		static void Load(string path)
-		{
-			foreach (string line in System.IO.File.ReadAllLines(path))
-			{
-				string[] parts = line.Split('\t');
-				if (parts.Length != 3) continue;
-				string key = Unescape(parts[1]), value = Unescape(parts[2]);
-				int n;
-				if (parts[0] == "i" && int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out n)) prefs[key] = n;
-				else if (parts[0] == "s") prefs[key] = value;
-			}
-		}
-
-		static string Escape(string s) { return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r"); }
-		static string Unescape(string s)
-		{
-			StringBuilder sb = new StringBuilder();
-			for (int i = 0; i < s.Length; i++)
-			{
-				if (s[i] == '\\' && i + 1 < s.Length)
-				{
-					char c = s[++i];
-					sb.Append(c == 't' ? '\t' : c == 'n' ? '\n' : c == 'r' ? '\r' : c);
-				}
-				else sb.Append(s[i]);
-			}
-			return sb.ToString();
-		}
+		// Nothing to write: the prefs are not kept.
+		public static void Save() { }
 	}
 
 	// Assets: what the host registered by name, else null (as Unity gives for a missing asset).
