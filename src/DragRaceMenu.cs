@@ -357,6 +357,7 @@ public class DragRaceMenu : MonoBehaviour
 		
 		soundbtn.gameObject.SetActive (false);
 		promo_btn.gameObject.SetActive (false);
+		Store.Inminiscreen = false;
 		
 		promo_btn.enabled = false;
 		CoinsBuy_gui.enabled = false;

@@ -56,6 +56,14 @@ public class Store : MonoBehaviour
         GoogleIAB.queryInventory(allSkus);
 	}
 
+	void OnDestroy ()
+	{
+		GoogleIABManager.purchaseSucceededEvent -= purchaseSucceededEvent;
+		GoogleIABManager.purchaseFailedEvent -= purchaseFailedEvent;
+		GoogleIABManager.queryInventorySucceededEvent -= queryInventorySucceededEvent;
+		GoogleIABManager.queryInventoryFailedEvent -= queryInventoryFailedEvent;
+	}
+
 	void Update ()
 	{	if(Input.GetMouseButtonDown(0))
 		{

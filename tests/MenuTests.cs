@@ -150,8 +150,10 @@ namespace Tests
 		[Fact]
 		public void PurchaseThatSucceedsGrantsItsCoinsOrUnlockAndHidesItsButton ()
 		{
-			Play p = new Play ("DragRaceMenu.comingfor", "Storepage", "Newuser", 4, "DTotalCoins", 100);
-			p.Do ("wait 2");
+			Play p = new Play ("Newuser", 4, "DTotalCoins", 100);
+			Race.ToGameMode (p);
+			p.Do ("tap upgrade_gui", "wait 1", "tap back_gui", "wait 3", "tap CoinsBuy_gui", "wait 2");
+			Assert.Equal (2, p.Log.ToString ().Split ("queryInventorySucceededEvent").Length - 1);
 			p.Purchase ("com.integer.dragracing2015.40kcash");
 			p.Purchase ("com.integer.dragracing2015.alllevels");
 			p.Do ("wait 1");
@@ -171,6 +173,10 @@ namespace Tests
 			p = new Play ("DragRaceMenu.comingfor", "Storepage", "Newuser", 4, "DTotalCoins", 10, "likedFree", "true");
 			p.Do ("wait 2", "tap freecoins_gui", "wait 2", "tap like_free", "wait 6");
 			Assert.Equal (10, p.Pref ("DTotalCoins"));
+			// Left by home: the title and game-mode pages take the taps.
+			p.Do ("tap home_gui", "wait 2", "tap taptocontinue", "wait 2", "tap Note", "wait 6");
+			Assert.Equal (10, p.Pref ("DTotalCoins"));
+			Assert.DoesNotContain ("OpenURL", p.Log.ToString ());
 		}
 
 		[Fact]

@@ -241,7 +241,12 @@ namespace UnityEngine
 			foreach (GameObject g in Hierarchy(go))
 			{
 				g.destroyed = true;
-				foreach (Component c in g.components) c.destroyed = true;
+				foreach (Component c in g.components)
+				{
+					MonoBehaviour mb = c as MonoBehaviour;
+					if (mb != null && mb.awoken && !mb.destroyed) CallIfPresent(mb, "OnDestroy");
+					c.destroyed = true;
+				}
 			}
 		}
 
