@@ -170,6 +170,9 @@ namespace Example
 			select.transparentBg = Make.Gui ("transparentBg", 0.5f, 0.5f, 800, 480);
 			select.popUp1 = Make.Gui ("popUp1", 0.5f, 0.55f, 400, 200);
 			select.ok_gui = Make.Gui ("ok_gui", 0.5f, 0.3f, 96, 48);
+			// In front of the opponent buttons: the GUITexture with the higher z takes the tap.
+			foreach (GUITexture popup in new GUITexture[] { select.transparentBg, select.popUp1, select.ok_gui })
+				popup.transform.position += Vector3.forward;
 		}
 
 		public static void DragRacingLevelComplete ()

@@ -59,7 +59,10 @@ public class DragRacingUpgrade : MonoBehaviour
 				return;
 			}
 			carselected = true;
-			if (DragRaceMenu.GameModeis != "none") {
+			if (DragRaceMenu.GameModeis == "storymode" && DragRaceMenu.tournamentNumber == 0) {
+				DragRaceMenu.comingfor = "selecttournment";
+				Loading.levelName = "DragRacingMenu";
+			} else if (DragRaceMenu.GameModeis != "none") {
 				Loading.levelName = "MainGame";
 			} else {
 				DragRaceMenu.comingfor = "gamemode";

@@ -356,7 +356,7 @@ if (lerphero2) {
 							if(DragRaceMenu.OpponentsClearedNum %5 == 0){
 								selectOpponent.IsStageCleared = true;
 
-								if(DragRaceMenu.OpponentsClearedNum < DragRaceMenu.StagesCleared){
+								while(DragRaceMenu.OpponentsClearedNum > DragRaceMenu.StagesCleared * 5){
 								 DragRaceMenu.StagesCleared++;
 								}
 							}

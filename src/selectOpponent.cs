@@ -252,7 +252,7 @@ public class selectOpponent : MonoBehaviour
 					if (IsStageCleared)
 					{
 						IsStageCleared = false;
-						DragRaceMenu.comingfor = "stage" + (DragRaceMenu.StagesCleared + 1) + "btn";
+						DragRaceMenu.comingfor = "stage" + Math.Min (DragRaceMenu.StagesCleared + 1, 4) + "btn";
 						Loading.levelName = "DragRaceSelectRacer";
 						Application.LoadLevel("loading");
 					}
@@ -285,7 +285,7 @@ public class selectOpponent : MonoBehaviour
 			if (IsStageCleared)
 			{
 				IsStageCleared = false;
-				DragRaceMenu.comingfor = "stage" + (DragRaceMenu.StagesCleared + 1) + "btn";
+				DragRaceMenu.comingfor = "stage" + Math.Min (DragRaceMenu.StagesCleared + 1, 4) + "btn";
 				Loading.levelName = "DragRaceSelectRacer";
 				Application.LoadLevel("loading");
 			}

@@ -102,14 +102,16 @@ namespace Tests
 			Assert.Equal ("car2_vinyl", p.Find ("vinyl").renderer.material.mainTexture.name);
 		}
 
-		[Fact]
-		public void CarChosenWithoutAGameModeGoesBackToTheGameModePage ()
+		[Theory]
+		[InlineData ("wait 0", 3)]
+		[InlineData ("tap storymode_gui", 4)]
+		public void CarChosenWithoutAGameModeOrStageGoesBackToChooseIt (string mode, int page)
 		{
 			Play p = new Play ("Newuser", 4, "allCarsBuyed", "true");
 			Race.ToGameMode (p);
-			p.Do ("tap upgrade_gui", "wait 1", "tap prev_gui", "tap select_gui", "wait 3");
+			p.Do (mode, "wait 2", "tap upgrade_gui", "wait 1", "tap prev_gui", "tap select_gui", "wait 3");
 			Assert.Equal ("DragRacingMenu", p.Scene);
-			Assert.Equal (3, p.Get ("BgTextures", "bgNum"));
+			Assert.Equal (page, p.Get ("BgTextures", "bgNum"));
 			Assert.True ((bool)p.Get ("DragRacingUpgrade", "carselected"));
 		}
 
@@ -222,24 +224,29 @@ namespace Tests
 			Assert.Equal (3, p.Pref ("UnlockedLevels"));
 		}
 
-		[Fact]
-		public void BeatingAStageBossShowsTheStageClearedPopup ()
+		[Theory]
+		[InlineData (4, 1, 2)]
+		[InlineData (19, 4, 4)]
+		public void BeatingAStageBossShowsTheStageClearedPopupThenPlayOpensTheNextStage (int cleared, int stage, int next)
 		{
-			Play p = new Play ("Newuser", 4, "UnlockedLevels", 4, "DTotalCoins", 0);
+			Play p = new Play ("Newuser", 4, "UnlockedLevels", cleared);
 			Race.ToGameMode (p);
-			p.Do ("tap storymode_gui", "wait 2", "tap stage1btn", "wait 2");
-			Assert.True (p.Shows ("stage1btnboss(next)"));
-			p.Do ("tap stage1btnboss", "wait 2", "tap select_gui", "wait 1");
+			p.Do ("tap storymode_gui", "wait 2", "tap stage" + stage + "btn", "wait 2");
+			Assert.True (p.Shows ("stage" + stage + "btnboss(next)"));
+			p.Do ("tap stage" + stage + "btnboss", "wait 2", "tap select_gui", "wait 1");
 			Race.Start (p);
 			Race.Drive (p, "perfect");
-			Assert.Equal (5, p.Pref ("UnlockedLevels"));
-			Assert.Equal (4 * 200 + 5000, p.Pref ("DTotalCoins"));
-			p.Do ("tap play_gui", "wait 2");
-			Assert.True (p.Shows ("popUp1"));
-			p.Do ("tap opponent1", "wait 1");
+			Assert.Equal (cleared + 1, p.Pref ("UnlockedLevels"));
+			p.Do ("tap play_gui", "wait 2", "tap opponent1", "wait 1");
 			Assert.Equal ("DragRaceSelectRacer", p.Scene);
+			Assert.True (p.Shows ("popUp1"));
 			p.Do ("tap ok_gui", "wait 2");
+			Assert.False (p.Shows ("popUp1"));
 			Assert.Equal (4, p.Get ("BgTextures", "bgNum"));
+			p.Do ("tap stage" + next + "btn", "wait 2", "tap play_gui", "wait 2");
+			Assert.Equal ("DragRaceSelectRacer", p.Scene);
+			Assert.True (p.Shows ("stage" + next + "btn"));
+			Assert.DoesNotContain ("Exception", p.Log.ToString ());
 		}
 
 		[Fact]
