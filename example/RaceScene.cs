@@ -9,7 +9,8 @@ namespace Example
 	/// </summary>
 	public static class RaceScene
 	{
-		public const float FinishX = 300;
+		// About twelve seconds of racing at the speedometer's speeds (130 to 250 units a second).
+		public const float FinishX = 3450;
 
 		static GameObject Solid (string name, Vector3 position, Transform parent = null)
 		{
@@ -56,7 +57,8 @@ namespace Example
 			// The hero car, facing +x.
 			GameObject hero = Solid ("Player", new Vector3 (0, 0.5f, 0));
 			hero.transform.rotation = Quaternion.Euler (0, 90, 0);
-			Body (hero, 100, 0.9f);
+			// Light enough that the wheels' torque (RefCarSpeed) is its speed against the drag.
+			Body (hero, 8.7f, 0.9f);
 			hero.AddComponent<AudioSource> ();
 			GameObject chassis = Solid ("ChasisCollider", hero.transform.position, hero.transform);
 			chassis.tag = "Player";
@@ -107,26 +109,29 @@ namespace Example
 			Box (opponent, new Vector3 (4, 1.5f, 2), false);
 			Body (opponent, 100, 0);
 			EnemyAi ai = opponent.AddComponent<EnemyAi> ();
-			ai.gearSpeeds = new float[] { 9, 12, 15, 18, 20 };
+			ai.gearSpeeds = new float[] { 130, 140, 170, 205, 225 };
+			ai.acceleration = 115;
 			opponent.AddComponent<opponentGearBox> ();
 			GameObject enemyDie = Solid ("enemydie", opponent.transform.position + new Vector3 (0, 1.2f, 0), opponent.transform);
 			enemyDie.tag = "Theif";
 			Box (enemyDie, new Vector3 (1, 0.2f, 1), true);
 			enemyDie.AddComponent<lvlcomplete> ();
 
-			// Track: the finish, a camera trigger, the ground, and the pieces PathChanger swaps.
-			GameObject finish = Trigger ("LevelComplete", FinishX, new Vector3 (2, 4, 10));
-			Trigger ("CamTrigger", FinishX / 2, new Vector3 (2, 4, 10));
+			// Track: the finish, a camera trigger, the ground, and the pieces PathChanger swaps. The
+			// triggers are longer than a frame's travel at top speed (5 units), so no car skips one.
+			GameObject finish = Trigger ("LevelComplete", FinishX, new Vector3 (10, 4, 10));
+			Trigger ("CamTrigger", FinishX / 2, new Vector3 (10, 4, 10));
 			GameObject ground = Solid ("ground", new Vector3 (0, -5, 0));
 			ground.tag = "ground";
-			Box (ground, new Vector3 (1000, 1, 50), false);
+			Box (ground, new Vector3 (4 * FinishX, 1, 50), false);
 			GameObject track = Solid ("track", Vector3.zero);
 			GameObject[] pieces = new GameObject[3], triggers = new GameObject[3], curves = new GameObject[3];
+			float piece = FinishX / 3;
 			for (int i = 0; i < 3; i++) {
-				pieces [i] = Solid ("p" + i, new Vector3 (i * 100, -0.57f, 0), track.transform);
-				curves [i] = Solid ("Turn" + i, new Vector3 (i * 100 + 50, -0.57f, -20.74515f));
-				triggers [i] = Solid ("PathTrigger" + i, new Vector3 (i * 100 + 60, 0.5f, 0), track.transform);
-				Box (triggers [i], new Vector3 (2, 4, 6), true);
+				pieces [i] = Solid ("p" + i, new Vector3 (i * piece, -0.57f, 0), track.transform);
+				curves [i] = Solid ("Turn" + i, new Vector3 ((i + 0.5f) * piece, -0.57f, -20.74515f));
+				triggers [i] = Solid ("PathTrigger" + i, new Vector3 ((i + 0.6f) * piece, 0.5f, 0), track.transform);
+				Box (triggers [i], new Vector3 (10, 4, 6), true);
 				triggers [i].AddComponent<PathChanger> ();
 			}
 			GameObject cameraRef = Solid ("camerreffffarjun", new Vector3 (-8, 5, -12));
@@ -141,8 +146,9 @@ namespace Example
 			GameObject arrows = Make.Obj ("arrow_control", 0, 0);
 			GUITexture left = Make.Gui ("left_arrow", 0.6f, 0.1f, 64, 64, arrows.transform);
 			GUITexture right = Make.Gui ("right_arrow", 0.72f, 0.1f, 64, 64, arrows.transform);
+			// Transparent until the countdown fades each in.
 			foreach (string png in new string[] { "png1", "png2", "png3", "pngGo" })
-				Make.Gui (png, 0.5f, 0.6f, 128, 128);
+				Make.Gui (png, 0.5f, 0.6f, 128, 128).color = new Color (0.5f, 0.5f, 0.5f, 0);
 			GUITexture tapToContinue = Make.Gui ("taptocontinue", 0.5f, 0.3f, 256, 64);
 			Make.Gui ("transparentBg", 0.5f, -2, 800, 480);
 			GUITexture[] help = new GUITexture[5];

@@ -33,7 +33,7 @@ public class camfollow : MonoBehaviour
 	public static float lerpspeed = 1;
 	public static bool CamtobeLerp, camMove;
 	// The race's length along x, for the position marker HeroRef.
-	public static float TrackWidth = 300;
+	public static float TrackWidth = 3450;
 	public static int displayMinutes, displaySeconds;
 	static float startTime;
 

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Globalization;
 using Xunit;
 
 namespace Tests
@@ -43,6 +45,15 @@ namespace Tests
 			Assert.Equal ("MainGame", p.Scene);
 			Race.Start (p);
 			return p;
+		}
+
+		/// <summary>
+		/// The scoreboard's hero and opponent Speed, both on the speedometer's scale (130 to 250).
+		/// </summary>
+		static void SpeedsOnOneScale (Play p)
+		{
+			foreach (string value in new string[] { "score_value_1", "score_value_5" })
+				Assert.InRange (float.Parse (p.Text (value), CultureInfo.InvariantCulture), 130, 250);
 		}
 
 		static void ShiftAt (Play p, string zone)
@@ -120,14 +131,28 @@ namespace Tests
 		{
 			Play p = new Play ();
 			Race.ToGameMode (p);
-			p.Do ("tap practice_gui", "wait 1", "tap taptocontinue", "hold acc", "wait 1");
+			p.Do ("tap practice_gui", "wait 1");
+			string[] countdown = { "png3", "png2", "png1", "pngGo" };
+			Assert.DoesNotContain (countdown, p.Shows);
+			// The order in which the countdown's numbers first show, from the rev until the race starts.
+			List<string> seen = new List<string> ();
+			bool Look () {
+				foreach (string png in countdown)
+					if (!seen.Contains (png) && p.Shows (png))
+						seen.Add (png);
+				return (bool)p.Get ("camfollow", "GameStartNow");
+			}
+			p.Do ("tap taptocontinue", "hold acc");
+			for (int frame = 0; frame < 50; frame++) {
+				Look ();
+				p.Do ("wait 0.02");
+			}
 			Assert.True (p.Find ("needle").transform.localEulerAngles.y > 200);
-			p.Do ("release", "wait 1");
-			Assert.False ((bool)p.Get ("camfollow", "GameStartNow"));
-			p.Do ("wait 3");
-			Assert.True ((bool)p.Get ("camfollow", "GameStartNow"));
+			p.Do ("release");
+			p.Until (Look, 5);
+			Assert.Equal (countdown, seen);
 			Race.Drive (p, "perfect");
-			Assert.True ((float)p.Get ("EnemyAi", "Maxenemyspeed") <= 9);
+			SpeedsOnOneScale (p);
 			Assert.Equal ("Hero", p.Get ("lvlcomplete", "winneris"));
 			Assert.Equal (1 * 100 + 3 * 200, Coins (p));
 			Assert.Equal ("DragRacingLevelComplete", p.Scene);
@@ -147,7 +172,8 @@ namespace Tests
 			Assert.True (p.Shows ("help3"));
 			float x = p.Find ("Player").transform.position.x;
 			p.Do ("wait 1");
-			Assert.InRange (p.Find ("Player").transform.position.x, x, x + 0.5f);
+			// Only the wheels' push of one frame moves it: a crawl beside its speed.
+			Assert.InRange (p.Find ("Player").transform.position.x, x, x + 5);
 			p.Do ("tap gearup", "wait 1.5");
 			Assert.False ((bool)p.Get ("SpeedometerDallelix", "stoppedforhelp"));
 			Assert.False (p.Shows ("help3"));
@@ -214,6 +240,7 @@ namespace Tests
 			Assert.Equal ("Reward $2000", p.Text ("score_label_4"));
 			Assert.Equal ("$2850", p.Text ("score_label_5"));
 			Assert.Equal ("$800", p.Text ("score_value_3"));
+			SpeedsOnOneScale (p);
 			p.Do ("wait 2", "tap fshare");
 			Assert.Contains ("ad for page LEVELCOMPLETE", p.Log.ToString ());
 			Assert.Contains ("share", p.Log.ToString ());
@@ -258,6 +285,7 @@ namespace Tests
 			Assert.Equal (0, p.Pref ("UnlockedLevels"));
 			Assert.True (p.Shows ("youlost"));
 			Assert.Equal ("Reward $2000", p.Text ("score_label_10"));
+			SpeedsOnOneScale (p);
 			p.Do ("wait 2");
 			Assert.Contains ("ad for page LEVELFAIL", p.Log.ToString ());
 			Assert.False (p.Shows ("popUp2"));

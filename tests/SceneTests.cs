@@ -9,6 +9,9 @@ namespace Tests
 	/// </summary>
 	public class SceneTests
 	{
+		// The length of each of the three track pieces: their path triggers stand at 0.6 of it.
+		const float Piece = Example.RaceScene.FinishX / 3;
+
 		static Play ToRace (params object[] prefs)
 		{
 			Play p = new Play (prefs.Length > 0 ? prefs : new object[] { "Newuser", 1 });
@@ -46,17 +49,17 @@ namespace Tests
 			Play p = ToRace ();
 			Race.Start (p);
 			Race.Drive (p, "perfect", () => Tracks (p) > 0);
-			Assert.InRange (X (p, "Player"), 55, 62);
+			Assert.InRange (X (p, "Player"), 0.6f * Piece - 5, 0.6f * Piece + 10);
 			// Turn0 is in use, so the pick (0 or 1) becomes Turn1, placed at p0.
 			At (p.Find ("Turn1"), 0, -0.57f, -20.74515f);
 			Race.Drive (p, "perfect", () => Tracks (p) > 1);
-			Assert.InRange (X (p, "Player"), 155, 162);
+			Assert.InRange (X (p, "Player"), 1.6f * Piece - 5, 1.6f * Piece + 10);
 			// Turn1 is in use: a pick of 1 wraps to Turn0, placed at p1; Turn2 is never picked.
-			At (p.Find ("Turn0"), 100, -0.57f, -20.74515f);
-			At (p.Find ("Turn2"), 250, -0.57f, -20.74515f);
+			At (p.Find ("Turn0"), Piece, -0.57f, -20.74515f);
+			At (p.Find ("Turn2"), 2.5f * Piece, -0.57f, -20.74515f);
 			Race.Drive (p, "perfect", () => Tracks (p) > 2);
 			// Turn0 is in use again: Turn1 goes to p0, and Turn0 stays.
-			At (p.Find ("Turn0"), 100, -0.57f, -20.74515f);
+			At (p.Find ("Turn0"), Piece, -0.57f, -20.74515f);
 			At (p.Find ("Turn1"), 0, -0.57f, -20.74515f);
 		}
 
@@ -70,7 +73,7 @@ namespace Tests
 			Assert.Equal (track0 - 20, X (p, "scrolltrack0"), 3);
 			Assert.Equal (track1 - 20, X (p, "scrolltrack1"), 3);
 			p.Until (() => X (p, "looper") <= 109, 5);
-			At (p.Find ("Turn0"), 50, -0.57f, -20.74515f);
+			At (p.Find ("Turn0"), 0.5f * Piece, -0.57f, -20.74515f);
 			p.Do ("wait 0.02");
 			At (p.Find ("Turn0"), 1338.03f, -0.6f, 30);
 		}
