@@ -37,7 +37,6 @@ namespace Example
 			Tab ("settingsOver_gui", 0.22f).enabled = false;
 			Tab ("store_gui", 0.36f);
 			Tab ("upgrade_gui", 0.5f);
-			Tab ("upgradeOver_gui", 0.5f).enabled = false;
 			Tab ("moregames_gui", 0.64f);
 			menu.AvailableCons_txt = Make.Text ("AvailableCons_txt", 0.76f, 0.95f);
 			Make.Gui ("CoinsBuy_gui", 0.92f, TopY, 64, 48);

@@ -149,7 +149,6 @@ public class DragRaceMenu : MonoBehaviour
 		play_gui = GUIItils.FindAndFit ("play_gui");
 		
 		homeOver_gui = GUIItils.FindAndFit ("homeOver_gui");
-		upgradeOver_gui = GUIItils.FindAndFit ("upgradeOver_gui");
 		settingsOver_gui = GUIItils.FindAndFit ("settingsOver_gui");
 		quickrace_gui = GUIItils.FindAndFit ("quickrace_gui");
 		practice_gui = GUIItils.FindAndFit ("practice_gui");

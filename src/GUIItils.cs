@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class GUIItils
 {
-	public static float pageres = 480;
+	const float pageres = 480;
 
 	public static GUITexture FindAndFit (string name)
 	{

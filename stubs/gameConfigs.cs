@@ -3,9 +3,9 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 
 /// <summary>
-/// Lives in the first scene and is kept across scene loads, one instance. runActions logs the ad
-/// a page would show (none once ads are bought off); usePromoCode asks for a code on the
-/// on-screen keyboard and adds the cash that the prompt offers when the code is right.
+/// The first scene makes one, kept across scene loads. runActions logs the page an ad would show
+/// on (none once ads are bought off); usePromoCode asks for a code on the on-screen keyboard and
+/// adds the cash that the prompt offers when the code is right.
 /// </summary>
 public class gameConfigs : MonoBehaviour
 {
@@ -19,19 +19,12 @@ public class gameConfigs : MonoBehaviour
 	// Pref key: "true" once the no-ads product is bought.
 	public static string NoAdsDone = "NoAdsDone";
 
-	public static string moreGamesURL = "https://play.google.com/store/apps/developer?id=Example+Game+Studio";
-
 	TouchScreenKeyboard promoKeyboard;
 	string promoPrompt;
 	string promoCode;
 
 	void Awake()
 	{
-		if (mee && mee != this)
-		{
-			Destroy(gameObject);
-			return;
-		}
 		mee = this;
 		DontDestroyOnLoad(gameObject);
 		// The promo button shows while this is "false".
@@ -43,20 +36,12 @@ public class gameConfigs : MonoBehaviour
 	{
 		if (PlayerPrefs.GetString(NoAdsDone) == "true")
 			return;
-		Debug.Log("gameConfigs: ad for page " + page + ": " + AdFor(page));
-	}
-
-	static string AdFor(string page)
-	{
-		if (page == MENU_page) return "full-screen interstitial";
-		if (page == LEVELCOMPLETE_page) return "full-screen interstitial";
-		if (page == LEVELFAIL_page) return "video interstitial";
-		return "banner";
+		Debug.Log("gameConfigs: ad for page " + page);
 	}
 
 	public static void moreGames()
 	{
-		Application.OpenURL(moreGamesURL);
+		Debug.Log("gameConfigs: more games");
 	}
 
 	/// <summary>Opens the keyboard; Update checks the code once the keyboard is done.</summary>

@@ -12,26 +12,13 @@ using UnityEngine;
 /// </summary>
 public class iTween : MonoBehaviour
 {
+	// The eases src/ names, and the one a tween without easetype takes.
 	public enum EaseType
 	{
 		linear,
-		easeInQuad,
 		easeOutQuad,
-		easeInOutQuad,
-		easeInCubic,
-		easeOutCubic,
-		easeInOutCubic,
-		easeInSine,
-		easeOutSine,
-		easeInOutSine,
-		easeInExpo,
 		easeOutExpo,
-		easeInOutExpo,
-		easeInBack,
-		easeOutBack,
-		easeInOutBack,
-		spring,
-		punch
+		easeOutBack
 	}
 
 	enum Kind { Fade, Move, MoveFrom, Rotate, Scale, ScaleFrom, PunchScale, Value }
@@ -206,28 +193,6 @@ public class iTween : MonoBehaviour
 				t.from = new Vector3(GetAlpha(go), 0f, 0f);
 				t.to = new Vector3(GetFloat(a, "alpha", 0f), 0f, 0f);
 				break;
-			case Kind.Move:
-				t.from = tr.position;
-				t.to = Axes(a, t.from);
-				break;
-			case Kind.MoveFrom:
-				t.to = tr.position;
-				t.from = Axes(a, t.to);
-				tr.position = t.from;
-				break;
-			case Kind.Rotate:
-				t.from = tr.eulerAngles;
-				t.to = Axes(a, t.from);
-				break;
-			case Kind.Scale:
-				t.from = tr.localScale;
-				t.to = Axes(a, t.from);
-				break;
-			case Kind.ScaleFrom:
-				t.to = tr.localScale;
-				t.from = Axes(a, t.to);
-				tr.localScale = t.from;
-				break;
 			case Kind.PunchScale:
 				// from is the resting scale, to the punch amount on each axis.
 				t.from = tr.localScale;
@@ -236,6 +201,15 @@ public class iTween : MonoBehaviour
 			case Kind.Value:
 				t.from = new Vector3(GetFloat(a, "from", 0f), 0f, 0f);
 				t.to = new Vector3(GetFloat(a, "to", 0f), 0f, 0f);
+				break;
+			default:
+				// Move, Rotate and Scale go from now to the axes given; MoveFrom and ScaleFrom jump
+				// to the axes given and come back to now.
+				Vector3 now = t.kind == Kind.Move || t.kind == Kind.MoveFrom ? tr.position : t.kind == Kind.Rotate ? tr.eulerAngles : tr.localScale;
+				bool back = t.kind == Kind.MoveFrom || t.kind == Kind.ScaleFrom;
+				t.from = back ? Axes(a, now) : now;
+				t.to = back ? now : Axes(a, now);
+				Apply(go, t, 0f, false);
 				break;
 		}
 	}
@@ -307,14 +281,8 @@ public class iTween : MonoBehaviour
 					float q = p - 1f;
 					return 1f + (c + 1f) * q * q * q + c * q * q;
 				}
-			case EaseType.easeInQuad: case EaseType.easeInCubic: case EaseType.easeInSine:
-			case EaseType.easeInExpo: case EaseType.easeInBack:
-				return p * p;
-			case EaseType.easeOutQuad: case EaseType.easeOutCubic: case EaseType.easeOutSine:
-			case EaseType.easeOutExpo:
-				return 1f - (1f - p) * (1f - p);
 			default:
-				return p * p * (3f - 2f * p);
+				return 1f - (1f - p) * (1f - p);
 		}
 	}
 
@@ -327,32 +295,20 @@ public class iTween : MonoBehaviour
 		return new Vector3(GetFloat(a, "x", keep.x), GetFloat(a, "y", keep.y), GetFloat(a, "z", keep.z));
 	}
 
+	// src/ fades GUITextures only.
 	static float GetAlpha(GameObject go)
 	{
 		GUITexture tex = go.GetComponent<GUITexture>();
-		if (tex != null) return tex.color.a;
-		GUIText text = go.GetComponent<GUIText>();
-		if (text != null) return text.color.a;
-		return 1f;
+		return tex != null ? tex.color.a : 1f;
 	}
 
 	static void SetAlpha(GameObject go, float alpha)
 	{
 		GUITexture tex = go.GetComponent<GUITexture>();
-		if (tex != null)
-		{
-			Color c = tex.color;
-			c.a = alpha;
-			tex.color = c;
-			return;
-		}
-		GUIText text = go.GetComponent<GUIText>();
-		if (text != null)
-		{
-			Color c = text.color;
-			c.a = alpha;
-			text.color = c;
-		}
+		if (tex == null) return;
+		Color c = tex.color;
+		c.a = alpha;
+		tex.color = c;
 	}
 
 	static float GetFloat(Hashtable a, string key, float fallback)

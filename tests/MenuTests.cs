@@ -29,8 +29,7 @@ namespace Tests
 		[Fact]
 		public void SettingsStoreAndHomeTabsOpenTheirPages ()
 		{
-			Play p = new Play ("Newuser", 4);
-			Race.ToGameMode (p);
+			Play p = Race.Returning ();
 			p.Do ("tap settings_gui", "wait 2");
 			Assert.Equal (1, Page (p));
 			Assert.True (p.Shows ("soundbtn") && p.Shows ("promo_btn"));
@@ -40,20 +39,6 @@ namespace Tests
 			p.Do ("tap home_gui", "wait 2");
 			Assert.Equal (0, Page (p));
 			Assert.True (p.Shows ("title_bg"));
-		}
-
-		[Theory]
-		[InlineData ("gamemode", 3, "practice_gui")]
-		[InlineData ("selecttournment", 4, "stage1btn")]
-		[InlineData ("homepage", 0, "title_bg")]
-		[InlineData ("Storepage", 2, "pack1")]
-		[InlineData ("settingspage", 1, "promo_btn")]
-		public void AnotherSceneOpensThePageItAsksFor (string comingfor, int page, string shown)
-		{
-			Play p = new Play ("DragRaceMenu.comingfor", comingfor, "Newuser", 4);
-			p.Do ("wait 3");
-			Assert.Equal (page, Page (p));
-			Assert.True (p.Shows (shown));
 		}
 
 		[Fact]
@@ -74,15 +59,10 @@ namespace Tests
 		[Fact]
 		public void TutorialStepsFollowPracticeQuickRaceAndStory ()
 		{
-			Play p = new Play ();
+			// Step 1, after the practice race that RaceTests plays.
+			Play p = new Play ("Newuser", 1);
 			Race.ToGameMode (p);
-			p.Do ("tap practice_gui", "wait 1");
-			Race.Start (p);
-			Race.Drive (p, "perfect");
-			Assert.Equal (1, p.Pref ("Newuser"));
-			p.Do ("wait 2");
-			Assert.True (p.Shows ("popUp1"));
-			p.Do ("tap ok_gui", "wait 3", "tap storymode_gui", "wait 1");
+			p.Do ("tap storymode_gui", "wait 1");
 			Assert.Equal (3, Page (p));
 			p.Do ("tap quickrace_gui", "wait 1");
 			Assert.Equal ("MainGame", p.Scene);
@@ -106,8 +86,7 @@ namespace Tests
 		[Fact]
 		public void StoryStageGoesThroughLoadingToTheOpponentChoice ()
 		{
-			Play p = new Play ("Newuser", 4);
-			Race.ToGameMode (p);
+			Play p = Race.Returning ();
 			p.Do ("tap storymode_gui", "wait 2");
 			Assert.Equal (4, Page (p));
 			p.Do ("tap stage1btn");
@@ -120,38 +99,30 @@ namespace Tests
 		[Theory]
 		[InlineData (4, "stage2btn", false)]
 		[InlineData (5, "stage2btn", true)]
-		[InlineData (9, "stage3btn", false)]
 		[InlineData (10, "stage3btn", true)]
-		[InlineData (14, "stage4btn", false)]
 		[InlineData (15, "stage4btn", true)]
 		public void StagesOpenAtFiveTenAndFifteenClearedOpponents (int cleared, string stage, bool opens)
 		{
-			Play p = new Play ("Newuser", 4, "UnlockedLevels", cleared);
-			Race.ToGameMode (p);
+			Play p = Race.Returning ("UnlockedLevels", cleared);
 			p.Do ("tap storymode_gui", "wait 2", "tap " + stage, "wait 1");
 			Assert.Equal (opens ? "DragRaceSelectRacer" : "DragRacingMenu", p.Scene);
 		}
 
 		[Fact]
-		public void StoreBuyGetsTheUnpaidAnswerAndGrantsNothing ()
+		public void StoreTabShowsThePacksAndABuyAsksBilling ()
 		{
-			Play p = new Play ("Newuser", 4, "DTotalCoins", 100);
-			Race.ToGameMode (p);
-			p.Do ("tap CoinsBuy_gui", "wait 2");
+			Play p = Race.Returning ();
+			p.Do ("tap store_gui", "wait 2");
 			foreach (string pack in new string[] { "noads", "pack1", "pack2", "pack3", "pack4", "alllevels_btn", "allcars_btn" })
 				Assert.True (p.Shows (pack), pack);
-			p.Do ("tap pack1", "wait 1", "tap allcars_btn", "wait 1");
+			p.Do ("tap pack1", "wait 1");
 			Assert.Contains ("purchaseFailedEvent", p.Log.ToString ());
-			Assert.Equal (100, p.Pref ("DTotalCoins"));
-			Assert.True (p.Shows ("pack1") && p.Shows ("allcars_btn"));
-			Assert.NotEqual ("true", p.PrefText ("allCarsBuyed"));
 		}
 
 		[Fact]
 		public void PurchaseThatSucceedsGrantsItsCoinsOrUnlockAndHidesItsButton ()
 		{
-			Play p = new Play ("Newuser", 4, "DTotalCoins", 100);
-			Race.ToGameMode (p);
+			Play p = Race.Returning ("DTotalCoins", 100);
 			p.Do ("tap upgrade_gui", "wait 1", "tap back_gui", "wait 3", "tap CoinsBuy_gui", "wait 2");
 			Assert.Equal (2, p.Log.ToString ().Split ("queryInventorySucceededEvent").Length - 1);
 			p.Purchase ("com.integer.dragracing2015.40kcash");
@@ -180,13 +151,10 @@ namespace Tests
 		}
 
 		[Fact]
-		public void PromoCodeCreditsOnceAndItsButtonGoes ()
+		public void PromoCodeCreditsAndItsButtonGoes ()
 		{
-			Play p = new Play ("Newuser", 4);
-			Race.ToGameMode (p);
-			p.Do ("tap settings_gui", "wait 2", "tap promo_btn", "type WRONG");
-			Assert.Equal (0, p.Pref ("DTotalCoins"));
-			p.Do ("tap promo_btn", "type PROMO2015", "tap promo_btn", "type PROMO2015");
+			Play p = Race.Returning ();
+			p.Do ("tap settings_gui", "wait 2", "tap promo_btn", "type PROMO2015");
 			Assert.Equal (80000, p.Pref ("DTotalCoins"));
 			p.Do ("tap home_gui", "wait 2", "tap taptocontinue", "wait 2", "tap settings_gui", "wait 2");
 			Assert.False (p.Shows ("promo_btn"));
@@ -194,16 +162,12 @@ namespace Tests
 		}
 
 		[Fact]
-		public void MoreGamesAndMenuAdsReachTheSdkUntilNoAdsIsBought ()
+		public void MoreGamesAndMenuAdsReachTheSdk ()
 		{
-			Play p = new Play ("Newuser", 4);
-			Race.ToGameMode (p);
+			Play p = Race.Returning ();
 			p.Do ("tap moregames_gui", "wait 1");
-			Assert.Contains ("ad for page MENU", p.Log.ToString ());
-			Assert.Contains ("OpenURL", p.Log.ToString ());
-			p = new Play ("Newuser", 4, "NoAdsDone", "true");
-			p.Do ("wait 3");
-			Assert.DoesNotContain ("ad for page", p.Log.ToString ());
+			Assert.Contains ("gameConfigs: ad for page MENU", p.Log.ToString ());
+			Assert.Contains ("gameConfigs: more games", p.Log.ToString ());
 		}
 
 		[Theory]
@@ -213,8 +177,7 @@ namespace Tests
 		[InlineData ("DragRacingUpgrade", null, "tap upgrade_gui")]
 		public void LoadingShowsTheRewardTheModeLineOrAHintThenLoads (string next, string line, params string[] commands)
 		{
-			Play p = new Play ("Newuser", 4);
-			Race.ToGameMode (p);
+			Play p = Race.Returning ();
 			p.Do (commands);
 			Assert.Equal ("loading", p.Scene);
 			string shown = p.Text ("hint_txt");

@@ -18,6 +18,20 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// A player past the tutorial (Newuser 4), with these prefs too, on the game-mode page.
+		/// </summary>
+		public static Play Returning (params object[] prefs)
+		{
+			object[] all = new object[prefs.Length + 2];
+			all [0] = "Newuser";
+			all [1] = 4;
+			prefs.CopyTo (all, 2);
+			Play p = new Play (all);
+			ToGameMode (p);
+			return p;
+		}
+
+		/// <summary>
 		/// Past tap-to-continue, revs, and waits for the countdown's go.
 		/// </summary>
 		public static void Start (Play p)

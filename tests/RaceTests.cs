@@ -39,8 +39,7 @@ namespace Tests
 		/// </summary>
 		static Play StoryRace (params object[] prefs)
 		{
-			Play p = new Play (prefs);
-			Race.ToGameMode (p);
+			Play p = Race.Returning (prefs);
 			p.Do ("tap storymode_gui", "wait 2", "tap stage1btn", "wait 2", "tap opponent1", "wait 2", "tap select_gui", "wait 1");
 			Assert.Equal ("MainGame", p.Scene);
 			Race.Start (p);
@@ -65,8 +64,7 @@ namespace Tests
 		[Fact]
 		public void OpponentChoiceShowsClearedNextAndLockedAndStartsTheRace ()
 		{
-			Play p = new Play ("Newuser", 4, "UnlockedLevels", 2);
-			Race.ToGameMode (p);
+			Play p = Race.Returning ("UnlockedLevels", 2);
 			p.Do ("tap storymode_gui", "wait 2", "tap stage1btn", "wait 2");
 			Assert.True (p.Shows ("opponent2(cleared)") && p.Shows ("opponent3(next)") && p.Shows ("opponent4(locked)") && p.Shows ("stage1btnboss(locked)"));
 			p.Do ("tap opponent4", "wait 2");
@@ -80,26 +78,25 @@ namespace Tests
 		}
 
 		[Theory]
-		[InlineData ("home_gui", "DragRacingMenu", 4)]
-		[InlineData ("settings_gui", "DragRacingMenu", 1)]
-		[InlineData ("store_gui", "DragRacingMenu", 2)]
-		[InlineData ("upgrade_gui", "DragRacingUpgrade", -1)]
-		[InlineData ("play_gui", "DragRacingUpgrade", -1)]
-		public void OpponentChoiceButtonsRoute (string button, string scene, int page)
+		[InlineData ("home_gui", "DragRacingMenu", 4, "stage1btn")]
+		[InlineData ("settings_gui", "DragRacingMenu", 1, "promo_btn")]
+		[InlineData ("store_gui", "DragRacingMenu", 2, "pack1")]
+		[InlineData ("upgrade_gui", "DragRacingUpgrade", -1, "select_gui")]
+		[InlineData ("play_gui", "DragRacingUpgrade", -1, "select_gui")]
+		public void OpponentChoiceButtonsRoute (string button, string scene, int page, string shown)
 		{
-			Play p = new Play ("Newuser", 4);
-			Race.ToGameMode (p);
+			Play p = Race.Returning ();
 			p.Do ("tap storymode_gui", "wait 2", "tap stage1btn", "wait 2", "tap " + button, "wait 3");
 			Assert.Equal (scene, p.Scene);
 			if (page >= 0)
 				Assert.Equal (page, p.Get ("BgTextures", "bgNum"));
+			Assert.True (p.Shows (shown));
 		}
 
 		[Fact]
 		public void CarChoiceTakesAnOwnedCarForTheRaceAndRefusesAnother ()
 		{
-			Play p = new Play ("Newuser", 4, "vehiclebuyed2", 1);
-			Race.ToGameMode (p);
+			Play p = Race.Returning ("vehiclebuyed2", 1);
 			p.Do ("tap quickrace_gui", "wait 1", "tap next_gui");
 			Assert.True (p.Shows ("lock_gui"));
 			p.Do ("tap select_gui", "wait 1");
@@ -118,8 +115,7 @@ namespace Tests
 		[InlineData ("tap storymode_gui", 4)]
 		public void CarChosenWithoutAGameModeOrStageGoesBackToChooseIt (string mode, int page)
 		{
-			Play p = new Play ("Newuser", 4, "allCarsBuyed", "true");
-			Race.ToGameMode (p);
+			Play p = Race.Returning ("allCarsBuyed", "true");
 			p.Do (mode, "wait 2", "tap upgrade_gui", "wait 1", "tap prev_gui", "tap select_gui", "wait 3");
 			Assert.Equal ("DragRacingMenu", p.Scene);
 			Assert.Equal (page, p.Get ("BgTextures", "bgNum"));
@@ -157,6 +153,10 @@ namespace Tests
 			Assert.Equal (1 * 100 + 3 * 200, Coins (p));
 			Assert.Equal ("DragRacingLevelComplete", p.Scene);
 			Assert.True (p.Shows ("youwon"));
+			// The tutorial's first step: its popup on this page.
+			Assert.Equal (1, p.Pref ("Newuser"));
+			p.Do ("wait 2");
+			Assert.True (p.Shows ("popUp1"));
 		}
 
 		[Fact]
@@ -232,7 +232,7 @@ namespace Tests
 		[Fact]
 		public void StoryWinPaysTheRewardAndUnlocksTheNextOpponentOnce ()
 		{
-			Play p = StoryRace ("Newuser", 4, "DTotalCoins", 50);
+			Play p = StoryRace ("DTotalCoins", 50);
 			Race.Drive (p, "perfect");
 			Assert.Equal ("Hero", p.Get ("lvlcomplete", "winneris"));
 			Assert.Equal (1, p.Pref ("UnlockedLevels"));
@@ -243,10 +243,10 @@ namespace Tests
 			SpeedsOnOneScale (p);
 			p.Do ("wait 2", "tap fshare");
 			Assert.Contains ("ad for page LEVELCOMPLETE", p.Log.ToString ());
-			Assert.Contains ("share", p.Log.ToString ());
+			Assert.Contains ("GameConfigs2015: share the game\n", p.Log.ToString ());
 			p.Do ("tap play_gui", "wait 2");
 			Assert.Equal ("DragRaceSelectRacer", p.Scene);
-			p = StoryRace ("Newuser", 4, "UnlockedLevels", 3);
+			p = StoryRace ("UnlockedLevels", 3);
 			Race.Drive (p, "perfect");
 			Assert.Equal (3, p.Pref ("UnlockedLevels"));
 		}
@@ -256,8 +256,7 @@ namespace Tests
 		[InlineData (19, 4, 4)]
 		public void BeatingAStageBossShowsTheStageClearedPopupThenPlayOpensTheNextStage (int cleared, int stage, int next)
 		{
-			Play p = new Play ("Newuser", 4, "UnlockedLevels", cleared);
-			Race.ToGameMode (p);
+			Play p = Race.Returning ("UnlockedLevels", cleared);
 			p.Do ("tap storymode_gui", "wait 2", "tap stage" + stage + "btn", "wait 2");
 			Assert.True (p.Shows ("stage" + stage + "btnboss(next)"));
 			p.Do ("tap stage" + stage + "btnboss", "wait 2", "tap select_gui", "wait 1");
@@ -279,7 +278,7 @@ namespace Tests
 		[Fact]
 		public void OpponentFirstOverTheLineWinsAndASecondStoryLossOffersTheUpgrade ()
 		{
-			Play p = StoryRace ("Newuser", 4);
+			Play p = StoryRace ();
 			Race.Drive (p, "late");
 			Assert.Equal ("Opponent", p.Get ("lvlcomplete", "winneris"));
 			Assert.Equal (0, p.Pref ("UnlockedLevels"));
@@ -302,17 +301,18 @@ namespace Tests
 		}
 
 		[Theory]
-		[InlineData ("home_gui", 0)]
-		[InlineData ("store_gui", 2)]
-		[InlineData ("add_coins", 2)]
-		[InlineData ("play_gui", 3)]
-		public void LevelCompleteButtonsRoute (string button, int page)
+		[InlineData ("home_gui", 0, "title_bg")]
+		[InlineData ("store_gui", 2, "pack1")]
+		[InlineData ("add_coins", 2, "pack1")]
+		[InlineData ("play_gui", 3, "practice_gui")]
+		public void LevelCompleteButtonsRoute (string button, int page, string shown)
 		{
 			Play p = QuickRace (4);
 			Race.Drive (p, "perfect");
 			p.Do ("tap " + button, "wait 3");
 			Assert.Equal ("DragRacingMenu", p.Scene);
 			Assert.Equal (page, p.Get ("BgTextures", "bgNum"));
+			Assert.True (p.Shows (shown));
 		}
 	}
 }

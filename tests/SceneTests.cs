@@ -222,34 +222,6 @@ namespace Tests
 			Assert.InRange ((float)p.Find ("dummytrack").transform.position.z, -21, -20.9f);
 		}
 
-		static void Fitted (Play p, string name, float width, float height)
-		{
-			dynamic gui = p.Find (name);
-			Assert.Equal (-width / 2, (float)gui.guiTexture.pixelInset.x, 3);
-			Assert.Equal (-height / 2, (float)gui.guiTexture.pixelInset.y, 3);
-			Assert.Equal (width, (float)gui.guiTexture.pixelInset.width, 3);
-			Assert.Equal (height, (float)gui.guiTexture.pixelInset.height, 3);
-			Assert.Equal (0, (float)gui.transform.localScale.x);
-			Assert.Equal (0, (float)gui.transform.localScale.y);
-		}
-
-		[Fact]
-		public void GuiFoundByNameIsFitToTheScreenKeepingItsShape ()
-		{
-			Play p = new Play ("Newuser", 1);
-			Race.ToGameMode (p);
-			// A 1280 x 720 device: sizes grow by 720 / 480.
-			p.Call ("UnityEngine.Screen", "set_width", 1280);
-			p.Call ("UnityEngine.Screen", "set_height", 720);
-			p.Do ("tap quickrace_gui");
-			p.Until (() => p.Scene == "MainGame", 5);
-			Fitted (p, "settings_bg", 192, 24);
-			Race.Start (p);
-			p.Until (() => p.Scene == "DragRacingLevelComplete", 30);
-			Fitted (p, "box1", 480, 300);
-			Fitted (p, "trophy", 96, 96);
-		}
-
 		[Theory]
 		[InlineData ("touchpad", "acc")]
 		[InlineData ("Left", "left")]

@@ -5,11 +5,6 @@ namespace Prime31
 	public class GooglePurchase
 	{
 		public string productId { get; set; }
-
-		public override string ToString()
-		{
-			return "GooglePurchase " + productId;
-		}
 	}
 
 	/// <summary>A product's store listing; nothing of it is read.</summary>

@@ -17,15 +17,10 @@ namespace UnityEngine
 		public bool loop;
 		public float volume = 1f;
 		public float pitch = 1f;
-		bool playing;
 
-		public bool isPlaying { get { return playing; } }
-		public void Play() { playing = (object)clip != null; }
-		public void Stop() { playing = false; }
-	}
-
-	public class AnimationClip : Object
-	{
+		// Nothing sounds.
+		public void Play() { }
+		public void Stop() { }
 	}
 
 	public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }
@@ -43,9 +38,6 @@ namespace UnityEngine
 	public class Animation : Behaviour
 	{
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-
-		// Stand-in: the clip last started by Play (its name is the animation's name).
-		public AnimationClip clip;
 
 		public AnimationState this[string name]
 		{
@@ -68,23 +60,7 @@ namespace UnityEngine
 			AnimationState state = this[animation];
 			state.enabled = true;
 			state.time = 0f;
-			clip = new AnimationClip();
-			clip.name = animation;
 			return true;
-		}
-
-		public bool isPlaying
-		{
-			get
-			{
-				foreach (AnimationState s in states.Values) if (s.enabled) return true;
-				return false;
-			}
-		}
-		public bool IsPlaying(string name)
-		{
-			AnimationState s;
-			return states.TryGetValue(name, out s) && s.enabled;
 		}
 
 		internal override void AfterClone()

@@ -25,10 +25,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public Component GetComponent(string type) { return go.GetComponent(type); }
 
-		public void SendMessage(string methodName) { go.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
-
 		public GUITexture guiTexture { get { return go.guiTexture; } }
 		public GUIText guiText { get { return go.guiText; } }
 		public AudioSource audio { get { return go.audio; } }
@@ -68,8 +64,6 @@ namespace UnityEngine
 		public static void print(object message) { Debug.Log(message); }
 	}
 
-	public enum Space { World = 0, Self = 1 }
-
 	public class Transform : Component
 	{
 		internal Transform parentValue;
@@ -100,8 +94,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		// Setting the parent keeps the world position, rotation and scale, as in Unity.
 		public Transform parent
@@ -146,21 +138,6 @@ namespace UnityEngine
 			}
 		}
 
-		// Finds a child by name, or by a path of names separated by '/'.
-		public Transform Find(string name)
-		{
-			Transform current = this;
-			foreach (string part in name.Split('/'))
-			{
-				Transform found = null;
-				foreach (Transform child in current.children)
-					if (child.name == part) { found = child; break; }
-				if (found == null) return null;
-				current = found;
-			}
-			return current;
-		}
-
 		public Vector3 TransformPoint(Vector3 point)
 		{
 			Vector3 p = localPositionValue + localRotationValue * Vector3.Scale(localScaleValue, point);
@@ -172,23 +149,15 @@ namespace UnityEngine
 			return Vector3.InverseScale(Quaternion.Inverse(localRotationValue) * (p - localPositionValue), localScaleValue);
 		}
 
-		public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
-		public void Rotate(Vector3 eulerAngles, Space relativeTo)
+		public void Rotate(float xAngle, float yAngle, float zAngle)
 		{
-			Quaternion q = Quaternion.Euler(eulerAngles);
-			if (relativeTo == Space.Self) localRotation = localRotationValue * q;
-			else rotation = q * rotation;
+			localRotation = localRotationValue * Quaternion.Euler(new Vector3(xAngle, yAngle, zAngle));
 		}
-		public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self); }
-		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo) { Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo); }
 
-		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-		public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
-		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
-		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+		public void LookAt(Transform target)
 		{
-			Vector3 dir = worldPosition - position;
-			if (dir.sqrMagnitude > 1e-12f) rotation = Quaternion.LookRotation(dir, worldUp);
+			Vector3 dir = target.position - position;
+			if (dir.sqrMagnitude > 1e-12f) rotation = Quaternion.LookRotation(dir, Vector3.up);
 		}
 	}
 }

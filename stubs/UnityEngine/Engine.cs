@@ -15,7 +15,6 @@ namespace UnityEngine
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<PendingInvoke> invokes = new List<PendingInvoke>();
-		static readonly List<KeyValuePair<Object, double>> destroyQueue = new List<KeyValuePair<Object, double>>();
 		static readonly Dictionary<Type, Dictionary<string, MethodInfo>> methodCache = new Dictionary<Type, Dictionary<string, MethodInfo>>();
 		static string pendingLevel;
 		static bool loading;
@@ -55,7 +54,6 @@ namespace UnityEngine
 			RunInvokes();
 			CallAll("LateUpdate");
 			CallAll("OnGUI");
-			ProcessDestroyQueue(false);
 
 			if (pendingLevel != null)
 			{
@@ -88,7 +86,6 @@ namespace UnityEngine
 			if (k == null || k.done) return false;
 			k.text = text;
 			k.done = true;
-			k.active = false;
 			return true;
 		}
 
@@ -135,7 +132,6 @@ namespace UnityEngine
 		{
 			Action build;
 			if (!scenes.TryGetValue(name, out build)) throw new ArgumentException("No scene registered as " + name);
-			ProcessDestroyQueue(true);
 			foreach (GameObject go in objects.ToArray())
 				if (!go.transform.root.gameObject.persistent) MarkDestroyed(go);
 			objects.RemoveAll(o => o.destroyed);
@@ -199,41 +195,6 @@ namespace UnityEngine
 		{
 			foreach (Coroutine c in coroutines)
 				if (!c.owner.gameObject.activeInHierarchy) c.done = true;
-		}
-
-		internal static void QueueDestroy(Object obj, float delay)
-		{
-			if ((object)obj == null) return;
-			destroyQueue.Add(new KeyValuePair<Object, double>(obj, Time.timeValue + delay));
-		}
-
-		static void ProcessDestroyQueue(bool all)
-		{
-			foreach (KeyValuePair<Object, double> p in destroyQueue.ToArray())
-			{
-				if (!all && p.Value > Time.timeValue + TimeEpsilon) continue;
-				destroyQueue.Remove(p);
-				Object obj = p.Key;
-				if (obj.destroyed) continue;
-				GameObject go = obj as GameObject;
-				Component comp = obj as Component;
-				if ((object)go != null)
-				{
-					Transform parent = go.transform.parentValue;
-					if ((object)parent != null) parent.children.Remove(go.transform);
-					go.transform.parentValue = null;
-					MarkDestroyed(go);
-					objects.RemoveAll(o => o.destroyed);
-				}
-				else if ((object)comp != null && !(comp is Transform))
-				{
-					comp.destroyed = true;
-					comp.go.components.Remove(comp);
-				}
-				else obj.destroyed = true;
-			}
-			coroutines.RemoveAll(c => c.done || c.owner.destroyed);
-			invokes.RemoveAll(i => i.owner.destroyed);
 		}
 
 		static void MarkDestroyed(GameObject go)

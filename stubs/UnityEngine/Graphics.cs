@@ -5,9 +5,9 @@ namespace UnityEngine
 {
 	public static class Screen
 	{
-		// Settable by the host; Unity's are read-only.
-		public static int width { get; set; } = 800;
-		public static int height { get; set; } = 480;
+		// The phone this stand-in plays on: 800 x 480.
+		public static int width { get { return 800; } }
+		public static int height { get { return 480; } }
 	}
 
 	public class Texture : Object
@@ -159,9 +159,7 @@ namespace UnityEngine
 	public static class GUI
 	{
 		public static Matrix4x4 matrix { get; set; }
-		public static bool Button(Rect position, string text) { return false; }
 		public static bool Button(Rect position, string text, GUIStyle style) { return false; }
-		public static void Label(Rect position, string text) { }
 		public static void Label(Rect position, string text, GUIStyle style) { }
 		public static void DrawTexture(Rect position, Texture image) { }
 	}

@@ -14,8 +14,7 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0, Return = 13, Escape = 27, Space = 32,
-		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276
+		None = 0, UpArrow = 273
 	}
 
 	public static class Input
@@ -73,17 +72,12 @@ namespace UnityEngine
 
 		public string text { get; set; }
 		public bool done { get; internal set; }
-		public bool wasCanceled { get; internal set; }
-		public bool active { get; set; }
-
-		public static bool visible { get { return last != null && last.active && !last.done; } }
 
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType = TouchScreenKeyboardType.Default,
 			bool autocorrection = true, bool multiline = false, bool secure = false, bool alert = false, string textPlaceholder = "")
 		{
 			last = new TouchScreenKeyboard();
 			last.text = text ?? string.Empty;
-			last.active = true;
 			return last;
 		}
 	}

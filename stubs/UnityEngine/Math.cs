@@ -310,7 +310,6 @@ namespace UnityEngine
 		public Ray(Vector3 origin, Vector3 direction) { originValue = origin; directionValue = direction.normalized; }
 		public Vector3 origin { get { return originValue; } set { originValue = value; } }
 		public Vector3 direction { get { return directionValue; } set { directionValue = value.normalized; } }
-		public Vector3 GetPoint(float distance) { return originValue + directionValue * distance; }
 	}
 
 	public struct Bounds
@@ -334,13 +333,9 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random rng = new System.Random();
+		static readonly System.Random rng = new System.Random();
 
-		static int seedValue;
-		public static int seed { get { return seedValue; } set { seedValue = value; rng = new System.Random(value); } }
-
-		// The maximum is excluded for ints and included for floats, as in Unity.
+		// The maximum is excluded, as in Unity.
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine), not the engine itself: Object (names, liveness, Destroy, Instantiate, DontDestroyOnLoad).
+// Stand-in for the Unity engine (UnityEngine), not the engine itself: Object (names, liveness, Instantiate, DontDestroyOnLoad).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -37,10 +37,6 @@ namespace UnityEngine
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 
-		// Destroyed at the end of the frame, as in Unity.
-		public static void Destroy(Object obj) { Engine.QueueDestroy(obj, 0f); }
-		public static void Destroy(Object obj, float t) { Engine.QueueDestroy(obj, t); }
-
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject;
@@ -48,20 +44,11 @@ namespace UnityEngine
 			if ((object)go != null) go.transform.root.gameObject.persistent = true;
 		}
 
+		// src/ instantiates prefabs, GameObjects, only.
 		public static Object Instantiate(Object original)
 		{
 			if ((object)original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-			if (original is GameObject) return Cloner.CloneGameObject((GameObject)original);
-			if (original is Component)
-			{
-				Component c = (Component)original;
-				Dictionary<Object, Object> map;
-				Cloner.CloneGameObject(c.gameObject, out map);
-				return map[c];
-			}
-			Object copy = (Object)original.MemberwiseClone();
-			copy.destroyed = false;
-			return copy;
+			return Cloner.CloneGameObject((GameObject)original);
 		}
 	}
 
@@ -70,13 +57,7 @@ namespace UnityEngine
 	{
 		public static GameObject CloneGameObject(GameObject original)
 		{
-			Dictionary<Object, Object> map;
-			return CloneGameObject(original, out map);
-		}
-
-		public static GameObject CloneGameObject(GameObject original, out Dictionary<Object, Object> map)
-		{
-			map = new Dictionary<Object, Object>();
+			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			List<GameObject> created = new List<GameObject>();
 			GameObject root = CopyObjects(original, null, map, created);
 			root.name = original.name + "(Clone)";

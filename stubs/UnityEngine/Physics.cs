@@ -5,9 +5,7 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	[Flags]
-	public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8 }
-
-	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
+	public enum RigidbodyConstraints { None = 0, FreezePositionY = 4 }
 
 	// Velocity is integrated into the position each fixed step; gravity is not applied.
 	public class Rigidbody : Component
@@ -16,25 +14,11 @@ namespace UnityEngine
 		public Vector3 angularVelocity;
 		public float mass = 1f;
 		public float drag;
-		public bool isKinematic;
-		public bool useGravity = true;
-		// Frozen position axes: the velocity along them is dropped each fixed step.
+		// A frozen position axis: the velocity along it is dropped each fixed step.
 		public RigidbodyConstraints constraints;
 		internal Vector3 force;
 
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
-		public void AddForce(Vector3 force, ForceMode mode)
-		{
-			float m = mass <= 0f ? 1f : mass;
-			switch (mode)
-			{
-				case ForceMode.Force: this.force += force; break;
-				case ForceMode.Acceleration: this.force += force * m; break;
-				case ForceMode.Impulse: velocity += force / m; break;
-				case ForceMode.VelocityChange: velocity += force; break;
-			}
-		}
+		public void AddForce(float x, float y, float z) { force += new Vector3(x, y, z); }
 	}
 
 	public class Collider : Component
@@ -78,20 +62,17 @@ namespace UnityEngine
 		}
 	}
 
-	// Pushes its rigidbody forward (motorTorque) or slows it (brakeTorque) each fixed step; it takes no
-	// part in triggers or ray casts.
+	// Pushes its rigidbody forward (motorTorque) each fixed step; it takes no part in triggers or ray
+	// casts.
 	public class WheelCollider : Collider
 	{
 		public float motorTorque;
-		public float brakeTorque;
 		public float radius = 0.5f;
 	}
 
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
-		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
 		public Transform transform { get { return (object)collider == null ? null : collider.transform; } }
 	}
 
@@ -100,19 +81,18 @@ namespace UnityEngine
 		// Layers are not modelled.
 		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore) { }
 
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity); }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
 		{
 			hitInfo = new RaycastHit();
 			bool found = false;
-			float best = distance;
+			float best = float.PositiveInfinity;
 			foreach (Collider c in LiveColliders())
 			{
 				float t;
 				if (!RayBox(ray, c.bounds, out t) || t > best) continue;
 				best = t;
 				found = true;
-				hitInfo = new RaycastHit { collider = c, distance = t, point = ray.GetPoint(t) };
+				hitInfo = new RaycastHit { collider = c };
 			}
 			return found;
 		}
@@ -177,28 +157,20 @@ namespace UnityEngine
 			foreach (WheelCollider w in wheels)
 			{
 				Rigidbody rb = w.attachedRigidbody;
-				if (rb == null || rb.isKinematic) continue;
+				if (rb == null) continue;
 				float m = rb.mass <= 0f ? 1f : rb.mass, r = w.radius <= 0f ? 0.5f : w.radius;
 				rb.velocity += rb.transform.forward * (w.motorTorque / (r * m) * dt);
-				if (w.brakeTorque > 0f)
-				{
-					float speed = rb.velocity.magnitude, slowed = Math.Max(0f, speed - w.brakeTorque / (r * m) * dt);
-					rb.velocity = speed > 0f ? rb.velocity * (slowed / speed) : Vector3.zero;
-				}
 			}
 
 			List<Collider> colliders = LiveColliders();
 			foreach (Rigidbody rb in bodies)
 			{
-				if (rb.isKinematic) { rb.force = Vector3.zero; continue; }
 				float m = rb.mass <= 0f ? 1f : rb.mass;
 				rb.velocity += rb.force / m * dt;
 				rb.force = Vector3.zero;
 				if (rb.drag > 0f) rb.velocity *= Math.Max(0f, 1f - rb.drag * dt);
 				Vector3 v = rb.velocity;
-				if ((rb.constraints & RigidbodyConstraints.FreezePositionX) != 0) v.x = 0f;
 				if ((rb.constraints & RigidbodyConstraints.FreezePositionY) != 0) v.y = 0f;
-				if ((rb.constraints & RigidbodyConstraints.FreezePositionZ) != 0) v.z = 0f;
 				rb.velocity = v;
 				rb.transform.position += v * dt;
 			}
