@@ -9,7 +9,7 @@ namespace Example
 	/// </summary>
 	public static class RaceScene
 	{
-		// About twelve seconds of racing at the speedometer's speeds (130 to 250 units a second).
+		// A race of about seventeen seconds at the speedometer's speeds (130 to 250 units a second).
 		public const float FinishX = 3450;
 
 		static GameObject Solid (string name, Vector3 position, Transform parent = null)
