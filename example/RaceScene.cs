@@ -188,6 +188,7 @@ namespace Example
 			}
 			cameras [0].gameObject.AddComponent<AudioSource> ();
 			camfollow follow = raceCamera.AddComponent<camfollow> ();
+			camfollow.TrackWidth = FinishX;
 			follow.EngineSounds = Make.Clips ("engine", 16);
 			follow.SecondaryAudio = Make.Obj ("SecondaryAudio", 0, 0).AddComponent<AudioSource> ();
 			follow.ThirdAudio = Make.Obj ("ThirdAudio", 0, 0).AddComponent<AudioSource> ();

@@ -32,8 +32,8 @@ public class camfollow : MonoBehaviour
 	public static int helpCount;
 	public static float lerpspeed = 1;
 	public static bool CamtobeLerp, camMove;
-	// The race's length along x, for the position marker HeroRef.
-	public static float TrackWidth = 3450;
+	// The race's length along x, for the position marker HeroRef; the scene sets it to its finish.
+	public static float TrackWidth;
 	public static int displayMinutes, displaySeconds;
 	static float startTime;
 

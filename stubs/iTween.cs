@@ -209,7 +209,7 @@ public class iTween : MonoBehaviour
 				bool back = t.kind == Kind.MoveFrom || t.kind == Kind.ScaleFrom;
 				t.from = back ? Axes(a, now) : now;
 				t.to = back ? now : Axes(a, now);
-				Apply(go, t, 0f, false);
+				if (back) Apply(go, t, 0f, false);
 				break;
 		}
 	}

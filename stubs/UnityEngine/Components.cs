@@ -151,7 +151,7 @@ namespace UnityEngine
 
 		public void Rotate(float xAngle, float yAngle, float zAngle)
 		{
-			localRotation = localRotationValue * Quaternion.Euler(new Vector3(xAngle, yAngle, zAngle));
+			localRotation = localRotationValue * Quaternion.Euler(xAngle, yAngle, zAngle);
 		}
 
 		public void LookAt(Transform target)
