@@ -87,8 +87,12 @@ namespace Example
 			case "release":
 				if (!holding)
 					return "nothing is held\n";
+				// release NAME: the finger slides off to NAME and lifts there.
+				GameObject over = arg == string.Empty ? null : GameObject.Find (arg);
+				if (arg != string.Empty && over == null)
+					return "no object named " + arg + "\n";
 				holding = false;
-				Release (heldAt);
+				Release (over == null ? heldAt : Engine.ScreenPoint (over));
 				return string.Empty;
 			case "key":
 				KeyCode key;

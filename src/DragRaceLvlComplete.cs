@@ -98,6 +98,7 @@ public class DragRaceLvlComplete : MonoBehaviour
             if (DragRaceMenu.GameModeis == "storymode")
             {
                 comingforNew = "none";
+                failCount = 0;
                 print(DragRaceMenu.OpponentsClearedNum % 5 + " clearedd numm _____" + DragRaceMenu.OpponentsClearedNum);
                 print (multiGuiholder_cyviza.currentOpponentNumber);
                 // Uses the zero-based opponent index, so clearing the 5th, 10th... opponent (index

@@ -200,11 +200,12 @@ public class DragRaceMenu : MonoBehaviour
 		}
 		
 		print (" coming for " + comingfor);
-		// The "logo" path plays the title music through ShowMenu. The other paths start swapSound
-		// now and bring the looping clip 0 back after 1 second.
+		// The "logo" path plays the title music through ShowMenu. Every path plays swapSound, then
+		// brings the looping clip 0 back after 1 second.
 		if (comingfor == "logo") {
 			print ("aaa");
 			Invoke ("swapSound", 2.5f);
+			StartCoroutine (switchtoSound (0, true, 3.5f));
 			StartCoroutine ("ShowMenu");
 		}  
 		if (comingfor == "gamemode") {

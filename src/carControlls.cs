@@ -269,12 +269,12 @@ public class carControlls : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Called by iTween with the speed rounded to an int.
+	/// Called by iTween with each step of the speed; shown and stored as an int.
 	/// </summary>
-	void tweenOnUpdateCallBack(int aa)
+	void tweenOnUpdateCallBack(float aa)
 	{
-		AllPaths.mee.sppedtext.text=string.Empty+aa;
-		storedSpeed=aa;
+		AllPaths.mee.sppedtext.text=string.Empty+(int)aa;
+		storedSpeed=(int)aa;
 	}
 	
 	
@@ -351,7 +351,7 @@ if(lvlcomplete.winneris=="Hero" || camfollow.mee.LvlComplete_GameObject.transfor
 
 
 					wheelFLTrans.transform.eulerAngles = Vector3.Lerp(wheelFLTrans.transform.eulerAngles,new Vector3(wheelFLTrans.transform.eulerAngles.x,250,wheelFLTrans.transform.eulerAngles.z),Time.deltaTime * 1.2f);
-					wheelFRTrans.transform.eulerAngles = Vector3.Lerp(wheelFRTrans.transform.eulerAngles,new Vector3(wheelFLTrans.transform.eulerAngles.x,250,wheelFRTrans.transform.eulerAngles.z),Time.deltaTime * 1.2f);
+					wheelFRTrans.transform.eulerAngles = Vector3.Lerp(wheelFRTrans.transform.eulerAngles,new Vector3(wheelFRTrans.transform.eulerAngles.x,250,wheelFRTrans.transform.eulerAngles.z),Time.deltaTime * 1.2f);
 					caranimater.transform.localEulerAngles = Vector3.Lerp(caranimater.transform.localEulerAngles,new Vector3(270,60,0),Time.deltaTime * 1.2f);
 					
 				}

@@ -16,6 +16,7 @@ public class enemycarMovement : MonoBehaviour {
 			gameObject.SetActive (false);				
 			rigidbody.velocity = Vector3.zero;
 			rigidbody.angularVelocity = Vector3.zero;
+			return;
 				} 
 
 		
@@ -28,6 +29,7 @@ public class enemycarMovement : MonoBehaviour {
 				gameObject.SetActive(false);	
 				rigidbody.velocity = Vector3.zero;
 				rigidbody.angularVelocity = Vector3.zero;
+				return;
 				
 				}
 		}

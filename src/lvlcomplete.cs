@@ -380,9 +380,9 @@ if (lerphero2) {
 							
 							herocompletedtime = camfollow.mee.texta;
 								// Loser's time is derived from the clock: 5 s added for the
-								// opponent, 10 s for the hero. Seconds are not wrapped, so 58 can
-								// show as 63.
-								opponentcompletedtime=camfollow.displayMinutes+":"+(camfollow.displaySeconds+5);
+								// opponent, 10 s for the hero, carried into the minutes: 58 shows
+								// as 1:03.
+								opponentcompletedtime=string.Format("{0}:{1:00}", camfollow.displayMinutes+(camfollow.displaySeconds+5)/60, (camfollow.displaySeconds+5)%60);
 						}
 							
 							} else if (obj.gameObject.tag == "Theif") {
@@ -398,7 +398,7 @@ if (lerphero2) {
 								opponentRewardEarned = 2000;
 							
 							opponentcompletedtime = camfollow.mee.texta;
-							herocompletedtime=camfollow.displayMinutes+":"+(camfollow.displaySeconds+10);
+							herocompletedtime=string.Format("{0}:{1:00}", camfollow.displayMinutes+(camfollow.displaySeconds+10)/60, (camfollow.displaySeconds+10)%60);
 
 							}
 							

@@ -140,6 +140,8 @@ public class multiGuiholder_cyviza : MonoBehaviour {
         AllPaths.rrca = trackNumber[opponentNumber - 1];
 
         print ("current opponent number "+currentOpponentNumber);
+		// The opponent tapped is raced, whether or not a stage was just cleared.
+		selectOpponent.IsStageCleared = false;
 		selectOpponent.mee.startTrack();
 			
 			

@@ -167,8 +167,7 @@ public class multitouch : MonoBehaviour {
 			iTween.MoveTo(camfollow.mee.HelpGui[0].gameObject,iTween.Hash("x",0.5,"delay",1, "time", 2.0f));
 		}
 	}
-	// clickonce allows one shift per press. Only a release over the up or down gear button sets it
-	// back, so a release anywhere else keeps both buttons blocked.
+	// clickonce allows one shift per press. A release anywhere sets it back.
 	if(GDrivee.GetScreenRect().Contains(position) && clickonce && camfollow.GameStartNow)
 	{
 		clickonce = false;
@@ -288,7 +287,7 @@ public class multitouch : MonoBehaviour {
 				
 			}
 			carControlls.mee.AudioSource1.volume = 1;
-			carControlls.mee.AudioSource1.pitch = 1 + (carControlls.gearNum/15);
+			carControlls.mee.AudioSource1.pitch = 1 + (carControlls.gearNum/15f);
 			carControlls.mee.AudioSource1.clip = camfollow.mee.EngineSounds[8];
 			carControlls.mee.AudioSource1.loop = true;
 			carControlls.mee.AudioSource1.Play();
@@ -370,10 +369,10 @@ public class multitouch : MonoBehaviour {
 	{
 		carControlls.mee.AudioSource1.pitch = newValue;
 	}
-	void tweenOnUpdateCallBack(int newValue)
+	void tweenOnUpdateCallBack(float newValue)
 	{
-		AllPaths.mee.sppedtext.text = "" + newValue;
-		carControlls.mee.storedSpeed = newValue;
+		AllPaths.mee.sppedtext.text = "" + (int)newValue;
+		carControlls.mee.storedSpeed = (int)newValue;
 	}
 	
 	public GUITexture taptocontinuee;
@@ -483,7 +482,7 @@ public class multitouch : MonoBehaviour {
 	
 	void Releasecontrol(Vector2 pos)
 	{
-		if(acc.GetScreenRect().Contains(pos))
+		if(acc.GetScreenRect().Contains(pos) && acc.enabled)
 		{
 			racespeedforNeedle = 100;
 			StartCoroutine("bbb");
@@ -496,10 +495,7 @@ public class multitouch : MonoBehaviour {
 			carControlls.mee.AudioSource1.loop = false;
 			carControlls.mee.AudioSource1.Play();
 		}
-		if(GDrivee.GetScreenRect().Contains(pos) || Gbrake.GetScreenRect().Contains(pos))
-		{
-			clickonce = true;
-		}
+		clickonce = true;
 	}
 	float pitchValue = 0.7f;
 }

@@ -268,10 +268,6 @@ public class selectOpponent : MonoBehaviour
 					Application.LoadLevel("loading");
 				}
 			}
-
-			// Cleared on every click, so the stage-cleared route only works on the first click
-			// after the flag is set.
-			IsStageCleared = false;
 		}
 	}
 

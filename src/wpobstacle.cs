@@ -38,14 +38,15 @@ public class wpobstacle : MonoBehaviour
 			if (Vector3.Distance(_transform.position, waypoints[targetwaypoint].position) <= waypointRadius)
 			{
 				targetwaypoint++;
-				// Wraps to the first point; without loop the component disables itself, ending
-				// FixedUpdate.
+				// Wraps to the first point; without loop the component disables itself and stops
+				// at the last point.
 				if (targetwaypoint >= waypoints.Length)
 				{
 					targetwaypoint = 0;
 					if (!loop)
 					{
 						enabled = false;
+						return;
 					}
 				}
 			}

@@ -20,6 +20,10 @@ namespace Tests
 			Assert.False (p.Shows ("title_bg"));
 			p.Do ("wait 3");
 			Assert.True (p.Shows ("title_bg"));
+			// The title music loops again after the one-off clip.
+			p.Do ("wait 1");
+			dynamic music = ((dynamic)p.Get ("DragRaceMenu", "mee")).audio;
+			Assert.True (music.clip.name == "sound0" && music.loop);
 			p.Do ("tap taptocontinue", "wait 2");
 			Assert.Equal (3, Page (p));
 			Assert.True (p.Shows ("practice_gui") && p.Shows ("quickrace_gui") && p.Shows ("storymode_gui"));

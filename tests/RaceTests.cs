@@ -147,6 +147,8 @@ namespace Tests
 			p.Do ("release");
 			p.Until (Look, 5);
 			Assert.Equal (countdown, seen);
+			p.Do ("wait 0.5");
+			Assert.True (int.Parse (p.Text ("speedtext")) > 0);
 			Race.Drive (p, "perfect");
 			SpeedsOnOneScale (p);
 			Assert.Equal ("Hero", p.Get ("lvlcomplete", "winneris"));
@@ -196,6 +198,11 @@ namespace Tests
 			p.Do ("wait 1", "tap geardown");
 			Assert.Equal (2, p.Get ("carControlls", "gearNum"));
 			Assert.Equal (300, Coins (p));
+			p.Do ("wait 2.5");
+			Assert.Equal ("" + ((dynamic)p.Get ("carControlls", "mee")).cyvizaCarSpeed [2], p.Text ("speedtext"));
+			// A finger that slides off the gear button before it lifts still lets the next tap shift.
+			p.Do ("hold gearup", "release heroref", "tap gearup");
+			Assert.Equal (4, p.Get ("carControlls", "gearNum"));
 		}
 
 		[Fact]
@@ -269,10 +276,19 @@ namespace Tests
 			p.Do ("tap ok_gui", "wait 2");
 			Assert.False (p.Shows ("popUp1"));
 			Assert.Equal (4, p.Get ("BgTextures", "bgNum"));
-			p.Do ("tap stage" + next + "btn", "wait 2", "tap play_gui", "wait 2");
+			p.Do ("tap stage" + next + "btn", "wait 2", "tap boss_picture", "tap play_gui", "wait 2");
 			Assert.Equal ("DragRaceSelectRacer", p.Scene);
 			Assert.True (p.Shows ("stage" + next + "btn"));
 			Assert.DoesNotContain ("Exception", p.Log.ToString ());
+		}
+
+		[Fact]
+		public void AfterAClearedStageAnOpponentTapStillStartsTheRace ()
+		{
+			Play p = Race.Returning ("UnlockedLevels", 5, "DragRaceMenu.StagesCleared", 1, "selectOpponent.IsStageCleared", true, "DragRacingUpgrade.carselected", true);
+			p.Do ("tap storymode_gui", "wait 2", "tap stage2btn", "wait 2", "tap opponent1", "wait 2");
+			Assert.Equal ("MainGame", p.Scene);
+			Assert.Equal (5, p.Get ("multiGuiholder_cyviza", "currentOpponentNumber"));
 		}
 
 		[Fact]

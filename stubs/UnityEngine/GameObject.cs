@@ -100,7 +100,7 @@ namespace UnityEngine
 		{
 			if (value == null) return type.IsValueType ? Activator.CreateInstance(type) : null;
 			if (type.IsInstanceOfType(value)) return value;
-			if (value is IConvertible && typeof(IConvertible).IsAssignableFrom(type)) return Convert.ChangeType(value, type);
+			// As in Unity, a value of another type is not converted, so the call fails.
 			return value;
 		}
 
