@@ -96,11 +96,10 @@ namespace UnityEngine
 				Debug.Log("SendMessage " + methodName + " has no receiver! (" + name + ")");
 		}
 
+		// As in Unity, a value of another type is not converted, so the call fails.
 		static object ConvertArg(object value, Type type)
 		{
 			if (value == null) return type.IsValueType ? Activator.CreateInstance(type) : null;
-			if (type.IsInstanceOfType(value)) return value;
-			// As in Unity, a value of another type is not converted, so the call fails.
 			return value;
 		}
 
