@@ -3,8 +3,8 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Jobs 1 to 7: the title and menu pages, the tutorial, the story tournaments, the store, the
-	/// promo code, more games and ads, and the loading screen.
+	/// The title and menu pages, the tutorial, the story tournaments, the store, the promo code,
+	/// more games and ads, and the loading screen.
 	/// </summary>
 	public class MenuTests
 	{

@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Jobs 8 to 11: the opponent choice, the car choice, the race and the level-complete page.
+	/// The opponent choice, the car choice, the race and the level-complete page.
 	/// </summary>
 	public class RaceTests
 	{

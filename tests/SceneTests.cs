@@ -4,8 +4,8 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Jobs 12 to 14: the track pieces and traffic, the cameras and waypoint movers, and the scene
-	/// behaviours, watched in a quick race (Newuser 1 needs no car for one).
+	/// The track pieces and traffic, the cameras and waypoint movers, and the scene behaviours,
+	/// watched in a quick race (Newuser 1 needs no car for one).
 	/// </summary>
 	public class SceneTests
 	{
