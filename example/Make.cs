@@ -19,7 +19,7 @@ namespace Example
 
 		/// <summary>
 		/// A GUITexture object with a blank w x h texture, sized w x h pixels centred on (x, y) by a
-		/// zero scale and a pixel inset, as GUIItils.FindAndFit fits it on this screen.
+		/// zero scale and a pixel inset, as GUIUtils.FindAndFit fits it on this screen.
 		/// </summary>
 		public static GUITexture Gui (string name, float x, float y, int w, int h, Transform parent = null)
 		{

@@ -70,18 +70,18 @@ public class DragRaceLvlComplete : MonoBehaviour
         PlayerNameIs.fontSize = Screen.width / 30;
         OpponentNameIs.fontSize = Screen.width / 30;
 
-        menu_bg = GUIItils.FindAndFit("menu_bg");
-        home_gui = GUIItils.FindAndFit("home_gui");
-        store_gui = GUIItils.FindAndFit("store_gui");
-        play_gui = GUIItils.FindAndFit("play_gui");
-        youwon = GUIItils.FindAndFit("youwon");
-        youlost = GUIItils.FindAndFit("youlost");
-        enginestalled = GUIItils.FindAndFit("enginestalled");
-        box1 = GUIItils.FindAndFit("box1");
-        box2 = GUIItils.FindAndFit("box2");
-        fshare = GUIItils.FindAndFit("fshare");
-        trophy = GUIItils.FindAndFit("trophy");
-        add_coins = GUIItils.FindAndFit("add_coins");
+        menu_bg = GUIUtils.FindAndFit("menu_bg");
+        home_gui = GUIUtils.FindAndFit("home_gui");
+        store_gui = GUIUtils.FindAndFit("store_gui");
+        play_gui = GUIUtils.FindAndFit("play_gui");
+        youwon = GUIUtils.FindAndFit("youwon");
+        youlost = GUIUtils.FindAndFit("youlost");
+        enginestalled = GUIUtils.FindAndFit("enginestalled");
+        box1 = GUIUtils.FindAndFit("box1");
+        box2 = GUIUtils.FindAndFit("box2");
+        fshare = GUIUtils.FindAndFit("fshare");
+        trophy = GUIUtils.FindAndFit("trophy");
+        add_coins = GUIUtils.FindAndFit("add_coins");
 
         // All titles start hidden; exactly one is shown below by winner.
         foreach (GameObject pt in pagetitle)

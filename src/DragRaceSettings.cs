@@ -6,7 +6,7 @@ public class DragRaceSettings : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        settings_bg = GUIItils.FindAndFit("settings_bg");
+        settings_bg = GUIUtils.FindAndFit("settings_bg");
 	}
 	
 	// Update is called once per frame

@@ -27,11 +27,11 @@ public class DragRacingUpgrade : MonoBehaviour
 
 	void Start ()
 	{
-		next_gui = GUIItils.FindAndFit ("next_gui");
-		prev_gui = GUIItils.FindAndFit ("prev_gui");
-		select_gui = GUIItils.FindAndFit ("select_gui");
-		back_gui = GUIItils.FindAndFit ("back_gui");
-		lock_gui = GUIItils.FindAndFit ("lock_gui");
+		next_gui = GUIUtils.FindAndFit ("next_gui");
+		prev_gui = GUIUtils.FindAndFit ("prev_gui");
+		select_gui = GUIUtils.FindAndFit ("select_gui");
+		back_gui = GUIUtils.FindAndFit ("back_gui");
+		lock_gui = GUIUtils.FindAndFit ("lock_gui");
 		showCar ();
 	}
 

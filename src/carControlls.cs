@@ -141,10 +141,10 @@ public class carControlls : MonoBehaviour {
 		gearNum=0;
 		speeed=normalSpeed;
 		blinking=false;
-		png1=GUIItils.FindAndFit("png1");
-		png2=GUIItils.FindAndFit("png2");
-		png3=GUIItils.FindAndFit("png3");
-		pngGo=GUIItils.FindAndFit("pngGo");
+		png1=GUIUtils.FindAndFit("png1");
+		png2=GUIUtils.FindAndFit("png2");
+		png3=GUIUtils.FindAndFit("png3");
+		pngGo=GUIUtils.FindAndFit("pngGo");
 		CarCam_obj.SetActive(false);
 		boostereffect.SetActive(false);
 		BoosterIs=false;

@@ -12,6 +12,6 @@ public class fittext : MonoBehaviour
 		if(transform.parent.name!="NewLevelComplete")
 		name=name+"a_"+transform.parent.name;
 		
-		aa=GUIItils.FindAndFit(name);
+		aa=GUIUtils.FindAndFit(name);
 	}
 }

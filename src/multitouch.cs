@@ -96,9 +96,9 @@ public class multitouch : MonoBehaviour {
 		gearG = false;
 		mee = this;
 		falldownNeedle = false;
-		gearup = GUIItils.FindAndFit("gearup");
-		geardown = GUIItils.FindAndFit("geardown");
-		acc = GUIItils.FindAndFit("acc");
+		gearup = GUIUtils.FindAndFit("gearup");
+		geardown = GUIUtils.FindAndFit("geardown");
+		acc = GUIUtils.FindAndFit("acc");
 		
 		AccXpos = (Screen.width/30);
 		DecXpos	= (Screen.width/5);

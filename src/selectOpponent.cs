@@ -74,16 +74,16 @@ public class selectOpponent : MonoBehaviour
 			AllCarsOpponents[DragRaceMenu.OpponentsClearedNum].SetActive(true);
 		}
 
-		home_gui = GUIItils.FindAndFit("home_gui");
-		fb_gui = GUIItils.FindAndFit("fb_gui");
-		g_gui = GUIItils.FindAndFit("g_gui");
-		achiv_gui = GUIItils.FindAndFit("achiv_gui");
-		lead_gui = GUIItils.FindAndFit("lead_gui");
-		store_gui = GUIItils.FindAndFit("store_gui");
-		settings_gui = GUIItils.FindAndFit("settings_gui");
-		upgrade_gui = GUIItils.FindAndFit("upgrade_gui");
-		moregames_gui = GUIItils.FindAndFit("moregames_gui");
-		play_gui = GUIItils.FindAndFit("play_gui");
+		home_gui = GUIUtils.FindAndFit("home_gui");
+		fb_gui = GUIUtils.FindAndFit("fb_gui");
+		g_gui = GUIUtils.FindAndFit("g_gui");
+		achiv_gui = GUIUtils.FindAndFit("achiv_gui");
+		lead_gui = GUIUtils.FindAndFit("lead_gui");
+		store_gui = GUIUtils.FindAndFit("store_gui");
+		settings_gui = GUIUtils.FindAndFit("settings_gui");
+		upgrade_gui = GUIUtils.FindAndFit("upgrade_gui");
+		moregames_gui = GUIUtils.FindAndFit("moregames_gui");
+		play_gui = GUIUtils.FindAndFit("play_gui");
 		// "logo" has no matching button object, so it maps to the stage 2 button name.
 		if (DragRaceMenu.comingfor == "logo")
 		{
@@ -92,12 +92,12 @@ public class selectOpponent : MonoBehaviour
 
 		// The stage button and its boss element are found by name, so DragRaceMenu.comingfor must
 		// name an existing object.
-		stage1btn = GUIItils.FindAndFit(DragRaceMenu.comingfor);
-		boss1 = GUIItils.FindAndFit(DragRaceMenu.comingfor + "boss");
-		opponent1 = GUIItils.FindAndFit("opponent1");
-		opponent2 = GUIItils.FindAndFit("opponent2");
-		opponent3 = GUIItils.FindAndFit("opponent3");
-		opponent4 = GUIItils.FindAndFit("opponent4");
+		stage1btn = GUIUtils.FindAndFit(DragRaceMenu.comingfor);
+		boss1 = GUIUtils.FindAndFit(DragRaceMenu.comingfor + "boss");
+		opponent1 = GUIUtils.FindAndFit("opponent1");
+		opponent2 = GUIUtils.FindAndFit("opponent2");
+		opponent3 = GUIUtils.FindAndFit("opponent3");
+		opponent4 = GUIUtils.FindAndFit("opponent4");
 		// Zero-time fades hide every element first so the staggered fade-ins below start from
 		// invisible.
 		iTween.FadeTo(stage1btn.gameObject, iTween.Hash(new object[]

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Finds a GUITexture by its object's name and fits it to the screen: the texture keeps its shape
 /// whatever the screen's width and height, sized as on a screen whose shorter side is pageres.
 /// </summary>
-public class GUIItils
+public class GUIUtils
 {
 	const float pageres = 480;
 
