@@ -86,7 +86,7 @@ public class DragRaceMenu : MonoBehaviour
 	/// Start clears learnMode first and then calls this, so the order decides the value a new
 	/// player gets.
 	/// </summary>
-	void checkplayerprefabs ()
+	void checkplayerprefs ()
 	{
 		// Newuser is the tutorial step. 0 means practice only, 1 means quick race is highlighted,
 		// 2 means story mode is highlighted, and 3 or more unlocks the upgrade button. The story
@@ -130,12 +130,12 @@ public class DragRaceMenu : MonoBehaviour
 		pop_ok.enabled = false;
 		mee = this;
 
-		// Must stay before checkplayerprefabs, which turns learn mode back on for a new user.
+		// Must stay before checkplayerprefs, which turns learn mode back on for a new user.
 		multitouch.learnMode = false;
 		buyCoins_go.SetActive (false);
 		freecoins_go.SetActive (false);
 
-		checkplayerprefabs ();
+		checkplayerprefs ();
 		print ("new user?? " + PlayerPrefs.GetInt (gameEnum.Newuser));
 		tournamentNumber = 0;
 		OpponentsClearedNum = PlayerPrefs.GetInt (gameEnum.UnlockedLevels);
@@ -340,11 +340,11 @@ public class DragRaceMenu : MonoBehaviour
 		callStorymode ();
 	}
 	/// <summary>
-	/// Hides every page element and blocks input for 0.4 seconds, then enablecam shows page aa.
+	/// Hides every page element and blocks input for 0.4 seconds, then enablecam shows the page.
 	/// guiA is enabled and guiB is disabled, so callers pass the "over" and normal states of the
 	/// tab they land on.
 	/// </summary>
-	void resetButtons (int aa, GUITexture guiA, GUITexture guiB)
+	void resetButtons (int page, GUITexture guiA, GUITexture guiB)
 	{
 		homeOver_gui.enabled = false;
 		strip_line.enabled = false;
@@ -387,25 +387,25 @@ public class DragRaceMenu : MonoBehaviour
 		iTween.FadeTo (stage4btn.gameObject, iTween.Hash ("alpha", 0, "time", 0));
 		
 		
-		foreach (GUITexture texx in Menu_Textures) {
-			iTween.FadeTo (texx.gameObject, iTween.Hash ("alpha", 0, "time", 0));
+		foreach (GUITexture tex in Menu_Textures) {
+			iTween.FadeTo (tex.gameObject, iTween.Hash ("alpha", 0, "time", 0));
 		}
 		// Cleared by enablecam. Until then Update ignores clicks, so taps during the fade cannot
 		// trigger a second page change.
 		disablebuttons = true;
-		StartCoroutine (enablecam (aa, guiA, guiB));
+		StartCoroutine (enablecam (page, guiA, guiB));
 		
 	}
 	/// <summary>
 	/// Second half of resetButtons. It sets the page number, then enables and fades in only what
 	/// that page uses.
 	/// </summary>
-	IEnumerator enablecam (int aa, GUITexture guiA, GUITexture guiB)
+	IEnumerator enablecam (int page, GUITexture guiA, GUITexture guiB)
 	{
 		yield return new WaitForSeconds (0.4f);
 		disablebuttons = false;
 		
-		BgTextures.bgNum = aa;
+		BgTextures.bgNum = page;
 		guiA.enabled = true;
 		guiB.enabled = false;
 		quickrace_gui.guiTexture.enabled = false;
@@ -509,11 +509,11 @@ public class DragRaceMenu : MonoBehaviour
 	/// </summary>
 	void buycoinsgui ()
 	{
-		asd = 0;
+		itemIndex = 0;
 		foreach (GUITexture tex in Menu_Textures) {
-			if (asd <= 12) {
+			if (itemIndex <= 12) {
 				iTween.FadeTo (tex.gameObject, iTween.Hash ("alpha", 1, "time", 1.5f));
-				asd++;
+				itemIndex++;
 			} else {
 				iTween.FadeTo (tex.gameObject, iTween.Hash ("alpha", 0, "time", 0.0f));
 				
@@ -523,7 +523,7 @@ public class DragRaceMenu : MonoBehaviour
 		
 	}
 	
-	private int asd = 0;
+	private int itemIndex = 0;
 	/// <summary>
 	/// Starts a clip after a delay. Callers use a 1-second delay so it follows the short clip 1
 	/// that swapSound starts at 0.1 seconds.
@@ -709,7 +709,7 @@ public class DragRaceMenu : MonoBehaviour
 						buyCoins_go.SetActive (true);
 						freecoins_go.SetActive (true);
 						
-						resetButtons (2, home_gui, store_gui);;
+						resetButtons (2, home_gui, store_gui);
 						CoinsBuy_gui.guiTexture.enabled = false;
 						Invoke ("ShowInapps", 0.5f);
 					}
@@ -743,14 +743,14 @@ public class DragRaceMenu : MonoBehaviour
 							iTween.FadeTo (freecoins_gui.gameObject, iTween.Hash ("alpha", 0.1f, "time", 0));
 							Store.InbuyScreen = false;
 							Store.Inminiscreen = true;
-							asd = 0;
+							itemIndex = 0;
 							foreach (GUITexture tex in Menu_Textures) {
-								if (asd <= 16) {
+								if (itemIndex <= 16) {
 									iTween.FadeTo (tex.gameObject, iTween.Hash ("alpha", 0, "time", 0));
-									asd++;
-								} else if (asd >= 17) {
+									itemIndex++;
+								} else if (itemIndex >= 17) {
 									iTween.FadeTo (tex.gameObject, iTween.Hash ("alpha", 1, "time", 1.5f));
-									asd++;
+									itemIndex++;
 								}
 					
 							}

@@ -8,7 +8,7 @@ public class PathChanger : MonoBehaviour {
 	
 	GameObject curve0,curve1,curve2,p2;
 	int maxPath=3, minPath=1;
-	int R, RC;
+	int curveIndex, RC;
 	public static GameObject newCurve;
 	public static GameObject pathHidded;
 	public static GameObject CurrentCurveTrigger;
@@ -30,7 +30,7 @@ public class PathChanger : MonoBehaviour {
 		mainRef_dallelix=GameObject.Find("p0");
 		newCurve=GameObject.Find("Turn0");
 		CurrentCurveTrigger=GameObject.Find("PathTrigger0");
-		R=0;
+		curveIndex=0;
 		RC = 0;
 		LastCurveNum=0;
 	}
@@ -48,7 +48,7 @@ public class PathChanger : MonoBehaviour {
 		{
 			maxPath=1;
 			minPath=0;
-			R = Random.Range(minPath, maxPath+1);
+			curveIndex = Random.Range(minPath, maxPath+1);
 			// Curve names are "Turn" plus a number, so the digits start at index 4, e.g. "Turn1"
 			// gives 1.
 			newCurveName=int.Parse((newCurve.name).Substring(4,newCurve.name.Length-4));
@@ -66,13 +66,13 @@ public class PathChanger : MonoBehaviour {
 			
 			// Never picks the curve that is already in use. With range 0..1, a repeat of 0 becomes
 			// 1, and a repeat of 1 becomes 2, which wraps back to 0.
-			if (R == newCurveName)
+			if (curveIndex == newCurveName)
 			{
-				R+=1;
-				if (R>=maxPath+1)R-=2;
+				curveIndex+=1;
+				if (curveIndex>=maxPath+1)curveIndex-=2;
 			}
 
-			newCurve= AllPaths.mee.AllPaths_go[R];
+			newCurve= AllPaths.mee.AllPaths_go[curveIndex];
 			// The path piece is moved up one level in the hierarchy while the curve is placed,
 			// then parented under the current trigger's parent.
 			mainRef_dallelix.transform.parent= mainRef_dallelix.transform.parent.parent;
@@ -81,9 +81,9 @@ public class PathChanger : MonoBehaviour {
 			
 			mainRef_dallelix.transform.parent= CurrentCurveTrigger.transform.parent;
 			
-			CurrentCurveTrigger=AllPaths.mee.PathTriggers_go[R];
+			CurrentCurveTrigger=AllPaths.mee.PathTriggers_go[curveIndex];
 
-			mainRef_dallelix =AllPaths.mee.P_go[R];
+			mainRef_dallelix =AllPaths.mee.P_go[curveIndex];
 		}
 		
 

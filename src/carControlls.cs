@@ -271,10 +271,10 @@ public class carControlls : MonoBehaviour {
 	/// <summary>
 	/// Called by iTween with each step of the speed; shown and stored as an int.
 	/// </summary>
-	void tweenOnUpdateCallBack(float aa)
+	void tweenOnUpdateCallBack(float newValue)
 	{
-		AllPaths.mee.sppedtext.text=string.Empty+(int)aa;
-		storedSpeed=(int)aa;
+		AllPaths.mee.sppedtext.text=string.Empty+(int)newValue;
+		storedSpeed=(int)newValue;
 	}
 	
 	
@@ -429,10 +429,10 @@ else
 	/// <summary>
 	/// Sets the target scene, then goes through the loading screen.
 	/// </summary>
-	IEnumerator callnewpage(string aa, float bb)
+	IEnumerator callnewpage(string levelName, float delay)
 	{
-		yield return new WaitForSeconds(bb);
-		Loading.levelName=aa;
+		yield return new WaitForSeconds(delay);
+		Loading.levelName=levelName;
 		Application.LoadLevel ("loading");
 	}
 }

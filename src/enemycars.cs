@@ -13,7 +13,7 @@ public GameObject[] enemyCarsArray;
 /// Lane z positions, indexed by carposran (0..3).
 /// </summary>
 private float[] carZpos = new float [4];
-private int R;
+private int carIndex;
 GameObject runningCurve;
 	public static GameObject HeroCar;
 	public static int carposran;
@@ -59,10 +59,10 @@ GameObject runningCurve;
 		
 	
 	
-	IEnumerator generateCar (float waitt){
-		yield return new WaitForSeconds(waitt);
+	IEnumerator generateCar (float delay){
+		yield return new WaitForSeconds(delay);
 		print ("heloooooooooooo");
-		R = Random.Range (0,maxCars);
+		carIndex = Random.Range (0,maxCars);
 		carposran = Random.Range(0,4);
 		// On a repeat lane the reroll is limited to lanes 2 or 3.
 		if (PrevCarPos == carposran) {
@@ -70,23 +70,23 @@ GameObject runningCurve;
 				}
 
 		// One reroll only; if that car is also active, the else branch retries after 0.2 s.
-		if(enemyCarsArray[R].activeSelf){
-			R = Random.Range (0,maxCars);
+		if(enemyCarsArray[carIndex].activeSelf){
+			carIndex = Random.Range (0,maxCars);
 			
 		}
-		if(!enemyCarsArray[R].activeSelf){
+		if(!enemyCarsArray[carIndex].activeSelf){
 			// Accelerating or first run: spawn 80 units ahead every 0.5 s. Otherwise spawn 10
 			// behind with an alert marker 5 ahead, every 4 s.
 			if(multitouch.accelG || carControlls.firstRun){
-			enemyCarsArray[R].gameObject.transform.position = new Vector3(HeroCar.gameObject.transform.position.x + 80,enemyCarsArray[R].gameObject.transform.position.y,carZpos[carposran]);
+			enemyCarsArray[carIndex].gameObject.transform.position = new Vector3(HeroCar.gameObject.transform.position.x + 80,enemyCarsArray[carIndex].gameObject.transform.position.y,carZpos[carposran]);
 				StartCoroutine(generateCar(0.5f));
 			}
 			else{
 				Alerter.transform.position=new Vector3(HeroCar.gameObject.transform.position.x + 5,-0.1885536f,carZpos[carposran]);
-				enemyCarsArray[R].gameObject.transform.position = new Vector3(HeroCar.gameObject.transform.position.x -10,enemyCarsArray[R].gameObject.transform.position.y,carZpos[carposran]);
+				enemyCarsArray[carIndex].gameObject.transform.position = new Vector3(HeroCar.gameObject.transform.position.x -10,enemyCarsArray[carIndex].gameObject.transform.position.y,carZpos[carposran]);
 				StartCoroutine(generateCar(4f));	
 			}
-			enemyCarsArray[R].gameObject.SetActive (true);
+			enemyCarsArray[carIndex].gameObject.SetActive (true);
 			PrevCarPos = carposran;
 		}
 		else{

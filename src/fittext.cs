@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class fittext : MonoBehaviour 
 {
-	GUITexture aa;
+	GUITexture fitted;
 	
 	void Start()
 	{
@@ -12,6 +12,6 @@ public class fittext : MonoBehaviour
 		if(transform.parent.name!="NewLevelComplete")
 		name=name+"a_"+transform.parent.name;
 		
-		aa=GUIUtils.FindAndFit(name);
+		fitted=GUIUtils.FindAndFit(name);
 	}
 }

@@ -423,22 +423,22 @@ if (lerphero2) {
 			
 
 	}
-	void tweenOnUpdateCallBack(int aa)
+	void tweenOnUpdateCallBack(int newValue)
 	{
-		ypossCam = aa;
+		ypossCam = newValue;
 		
 	}
 
 
-	void tweenOnUpdateCallBackz(int aa)
+	void tweenOnUpdateCallBackz(int newValue)
 	{
-		zpossCam = aa;	
+		zpossCam = newValue;	
 	}
 
-	IEnumerator callnewpage(string aa,float bb){
-		yield return new WaitForSeconds(bb);
+	IEnumerator callnewpage(string levelName,float delay){
+		yield return new WaitForSeconds(delay);
 		
-		Application.LoadLevel(aa);
+		Application.LoadLevel(levelName);
 	}
 	IEnumerator Movecamera(){
 		
