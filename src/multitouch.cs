@@ -29,7 +29,7 @@ public class multitouch : MonoBehaviour {
 	/// After 0.3 s the rev needle goes from 100 to 150, but only if the accelerator is still held.
 	/// An earlier release has already cleared racingengine.
 	/// </summary>
-	IEnumerator aaa()
+	IEnumerator RevNeedleUp()
 	{
 		yield return new WaitForSeconds(0.3f);
 		
@@ -41,7 +41,7 @@ public class multitouch : MonoBehaviour {
 	/// <summary>
 	/// On release the needle is set to 100, then drops to 0 after 0.3 s.
 	/// </summary>
-	IEnumerator bbb()
+	IEnumerator RevNeedleDown()
 	{
 		yield return new WaitForSeconds(0.3f);
 		racespeedforNeedle =0;
@@ -128,7 +128,7 @@ public class multitouch : MonoBehaviour {
 				camfollow.IntilizetheRace = true;
 				racingengine = true;
 				racespeedforNeedle = 100;
-				StartCoroutine("aaa");
+				StartCoroutine("RevNeedleUp");
 				if(PlayerPrefs.GetInt(gameEnum.Newuser) == 0 || learnMode)
 				Invoke("callNextHelp",0.2f);
 				
@@ -195,7 +195,7 @@ public class multitouch : MonoBehaviour {
 				shiftEffect[0].SetActive(true);
 				iTween.MoveTo(shiftholder.mee.shiftholders.transform.guiTexture.gameObject,iTween.Hash("x",0.25, "time",0.5f));
 				iTween.FadeTo(shiftholder.mee.shiftholders.transform.guiTexture.gameObject,iTween.Hash("alpha",1, "time",0.5f));
-				StartCoroutine(disableefefct(SpeedometerDallelix.mee.yellowLight,shiftholder.mee.shiftholders.transform.guiTexture,objtomove));
+				StartCoroutine(disableEffect(SpeedometerDallelix.mee.yellowLight,shiftholder.mee.shiftholders.transform.guiTexture,objtomove));
 				earlyClicked = true;
 				earlyCount +=1;
 				// Three early shifts in a row stall the engine, but only when Newuser is above 2.
@@ -238,7 +238,7 @@ public class multitouch : MonoBehaviour {
 				shiftEffect[1].SetActive(true);
 				iTween.MoveTo(shiftholder.mee.shiftholders.transform.guiTexture.gameObject,iTween.Hash("x",0.25, "time",0.5f));
 				iTween.FadeTo(shiftholder.mee.shiftholders.transform.guiTexture.gameObject,iTween.Hash("alpha",1, "time",0.5f));
-				StartCoroutine(disableefefct(SpeedometerDallelix.mee.greenLight,shiftholder.mee.shiftholders.transform.guiTexture,objtomove));
+				StartCoroutine(disableEffect(SpeedometerDallelix.mee.greenLight,shiftholder.mee.shiftholders.transform.guiTexture,objtomove));
 				
 			}
 			else if(camfollow.ShiftName == "perfect")
@@ -261,7 +261,7 @@ public class multitouch : MonoBehaviour {
 				shiftEffect[2].SetActive(true);
 				iTween.MoveTo(shiftholder.mee.shiftholders.transform.guiTexture.gameObject,iTween.Hash("x",0.25, "time",0.5f));
 				iTween.FadeTo(shiftholder.mee.shiftholders.transform.guiTexture.gameObject,iTween.Hash("alpha",1, "time",0.5f));
-				StartCoroutine(disableefefct(SpeedometerDallelix.mee.greenLight,shiftholder.mee.shiftholders.transform.guiTexture,objtomove));
+				StartCoroutine(disableEffect(SpeedometerDallelix.mee.greenLight,shiftholder.mee.shiftholders.transform.guiTexture,objtomove));
 				
 			}
 			else if(camfollow.ShiftName == "late")
@@ -283,7 +283,7 @@ public class multitouch : MonoBehaviour {
 				shiftEffect[3].SetActive(true);
 				iTween.MoveTo(shiftholder.mee.shiftholders.transform.guiTexture.gameObject,iTween.Hash("x",0.25, "time",0.5f));
 				iTween.FadeTo(shiftholder.mee.shiftholders.transform.guiTexture.gameObject,iTween.Hash("alpha",1, "time",0.5f));
-				StartCoroutine(disableefefct(SpeedometerDallelix.mee.greenLight,shiftholder.mee.shiftholders.transform.guiTexture,objtomove));
+				StartCoroutine(disableEffect(SpeedometerDallelix.mee.greenLight,shiftholder.mee.shiftholders.transform.guiTexture,objtomove));
 				
 			}
 			carControlls.mee.AudioSource1.volume = 1;
@@ -434,7 +434,7 @@ public class multitouch : MonoBehaviour {
 	
 	public GameObject ShiftHolderr;
 	
-	IEnumerator disableefefct(GameObject light,GUITexture shiftLabel,GameObject effect)
+	IEnumerator disableEffect(GameObject light,GUITexture shiftLabel,GameObject effect)
 	{
 		yield return new WaitForSeconds(0.5f);
 		light.SetActive(false);
@@ -485,7 +485,7 @@ public class multitouch : MonoBehaviour {
 		if(acc.GetScreenRect().Contains(pos) && acc.enabled)
 		{
 			racespeedforNeedle = 100;
-			StartCoroutine("bbb");
+			StartCoroutine("RevNeedleDown");
 			iTween.ScaleTo(acc.gameObject, iTween.Hash("x",0, "y",0, "z",1, "time",1.0f));
 			racingengine = false;
 			iTween.ValueTo(this.gameObject,iTween.Hash("from",carControlls.mee.AudioSource1.pitch,"to",0.7f,"time",2.0f,"onupdatetarget",gameObject,"onupdate","tweenOnUpdateCallBackSound","easetype",iTween.EaseType.easeOutQuad,"delay",0));
