@@ -170,18 +170,18 @@ public class newsmoothfollow : MonoBehaviour
 
 		// Five candidate points from the offset position up to directly above the player, at 0,
 		// 25, 50, 75 and 100 percent.
-		Vector3 vector = Player1.position + relCameraPos;
-		Vector3 b = Player1.position + Vector3.up * relCameraPosMag;
-		Vector3[] array = new Vector3[5];
-		array[0] = vector;
-		array[1] = Vector3.Lerp(vector, b, 0.25f);
-		array[2] = Vector3.Lerp(vector, b, 0.5f);
-		array[3] = Vector3.Lerp(vector, b, 0.75f);
-		array[4] = b;
-		for (int i = 0; i < array.Length; i++)
+		Vector3 standardPos = Player1.position + relCameraPos;
+		Vector3 abovePos = Player1.position + Vector3.up * relCameraPosMag;
+		Vector3[] checkPoints = new Vector3[5];
+		checkPoints[0] = standardPos;
+		checkPoints[1] = Vector3.Lerp(standardPos, abovePos, 0.25f);
+		checkPoints[2] = Vector3.Lerp(standardPos, abovePos, 0.5f);
+		checkPoints[3] = Vector3.Lerp(standardPos, abovePos, 0.75f);
+		checkPoints[4] = abovePos;
+		for (int i = 0; i < checkPoints.Length; i++)
 		{
 			// ViewingPosCheck always returns true, so only the first candidate is ever taken.
-			if (ViewingPosCheck(array[i]))
+			if (ViewingPosCheck(checkPoints[i]))
 			{
 				break;
 			}
@@ -196,9 +196,9 @@ public class newsmoothfollow : MonoBehaviour
 
 	private void SmoothLookAt()
 	{
-		Vector3 forward = Player1.position - transform.position;
-		Quaternion b = Quaternion.LookRotation(forward, Vector3.up);
-		transform.rotation = Quaternion.Lerp(transform.rotation, b, smooth1 * Time.deltaTime);
+		Vector3 relPlayerPosition = Player1.position - transform.position;
+		Quaternion lookAtRotation = Quaternion.LookRotation(relPlayerPosition, Vector3.up);
+		transform.rotation = Quaternion.Lerp(transform.rotation, lookAtRotation, smooth1 * Time.deltaTime);
 	}
 
 	private void OnGUI()
@@ -208,10 +208,10 @@ public class newsmoothfollow : MonoBehaviour
 			myStyle.font = myFont;
 			myStyle.normal.textColor = Color.yellow;
 			myStyle.fontSize = Screen.height / 20;
-			float num = Time.time - startTime;
+			float elapsedTime = Time.time - startTime;
 			// countDownSeconds is never assigned here, so it stays 0 and restSeconds runs negative
 			// as time passes.
-			restSeconds = ((float)(countDownSeconds)) - num;
+			restSeconds = countDownSeconds - elapsedTime;
 			// Exact float equality on a per-frame value rarely holds, so this print may never
 			// fire.
 			if (restSeconds == 60f)
@@ -226,7 +226,7 @@ public class newsmoothfollow : MonoBehaviour
 			displaySeconds = Math.Abs(roundedRestSeconds % 60);
 			displayMinutes = Math.Abs(roundedRestSeconds / 60);
 			text = String.Format("{0:00}:{1:00}", displayMinutes, displaySeconds);
-			GUI.Label(new Rect(Screen.width / 1.2f, (float)(Screen.height / 20), (float)(Screen.width / 3), (float)(Screen.height / 3)), text, myStyle);
+			GUI.Label(new Rect(Screen.width / 1.2f, Screen.height / 20, Screen.width / 3, Screen.height / 3), text, myStyle);
 		}
 	}
 
@@ -244,18 +244,18 @@ public class newsmoothfollow : MonoBehaviour
 
 		// Target yaw sits angle degrees off the player's heading; with 176 the camera swings
 		// nearly in front of the car.
-		float y = Player1.eulerAngles.y - angle;
-		float a = Player1.position.y + height;
-		float y2 = transform.eulerAngles.y;
-		float y3 = transform.position.y;
-		y2 = Mathf.LerpAngle(y2, y, rotationDamping * Time.deltaTime);
-		y3 = Mathf.Lerp(y3, a, heightDamping * Time.deltaTime);
-		Quaternion quaternion = Quaternion.Euler(0f, y2, 0f);
+		float wantedRotationAngle = Player1.eulerAngles.y - angle;
+		float wantedHeight = Player1.position.y + height;
+		float currentRotationAngle = transform.eulerAngles.y;
+		float currentHeight = transform.position.y;
+		currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
+		currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * Time.deltaTime);
+		Quaternion currentRotation = Quaternion.Euler(0f, currentRotationAngle, 0f);
 		transform.position = Player1.position;
 		// Places the camera distance units behind the damped yaw, then overrides height with the
 		// damped value.
-		transform.position -= quaternion * Vector3.forward * distance;
-		transform.position = new Vector3(transform.position.x, y3, transform.position.z);
+		transform.position -= currentRotation * Vector3.forward * distance;
+		transform.position = new Vector3(transform.position.x, currentHeight, transform.position.z);
 		transform.LookAt(Player1);
 	}
 }
