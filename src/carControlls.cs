@@ -95,7 +95,7 @@ public class carControlls : MonoBehaviour {
 		
 		camfollow.ShiftName="early";
 	/**********************Audio ****************************/
-		AudioSource1= GetComponent(typeof(AudioSource)) as AudioSource;
+		AudioSource1= GetComponent<AudioSource>();
 		AudioSource1.volume=0.13f;
 		AudioSource1.pitch=.71f;
 		AudioSource1.clip=camfollow.mee.EngineSounds[7];
