@@ -19,9 +19,9 @@ public class dummySkinrotation : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (AnimationSpeed < 1) {
-						GetComponent<MeshRenderer> ().enabled = (false);
+						GetComponent<MeshRenderer> ().enabled = false;
 				} else {
-						GetComponent<MeshRenderer> ().enabled = (true);
+						GetComponent<MeshRenderer> ().enabled = true;
 				}
 			// Offset comes from absolute time, so the reset to 0 below is overwritten next frame;
 			// wrapping relies on a repeating texture.

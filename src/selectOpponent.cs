@@ -35,18 +35,18 @@ public class selectOpponent : MonoBehaviour
 	private bool disablebutton;
 	private void Start()
 	{
-		transparentBg.enabled = (false);
-		popUp1.enabled = (false);
-		ok_gui.enabled = (false);
+		transparentBg.enabled = false;
+		popUp1.enabled = false;
+		ok_gui.enabled = false;
 		// Coming from a finished level shows a modal popup; disablebutton blocks every other
 		// button until OK is pressed.
 		if (DragRaceLvlComplete.comingforNew == "lvlComplete")
 		{
 			DragRaceLvlComplete.comingforNew = "none";
 			disablebutton = true;
-			transparentBg.enabled = (true);
-			popUp1.enabled = (true);
-			ok_gui.enabled = (true);
+			transparentBg.enabled = true;
+			popUp1.enabled = true;
+			ok_gui.enabled = true;
 		}
 
 		mee = this;
@@ -55,7 +55,7 @@ public class selectOpponent : MonoBehaviour
 		audio.Play();
 		// tournamentNumber is 1-based; 0 or a value beyond the array length throws here.
 		Bosstexture.texture = opponentBossTexture[DragRaceMenu.tournamentNumber - 1];
-		print((DragRaceMenu.OpponentsClearedNum - 1).ToString() + "To show cars " + DragRaceMenu.OpponentsClearedNum.ToString());
+		print((DragRaceMenu.OpponentsClearedNum - 1) + "To show cars " + DragRaceMenu.OpponentsClearedNum);
 		// Hides the car of the last cleared opponent, if any were cleared.
 		if (DragRaceMenu.OpponentsClearedNum > 0)
 		{
@@ -100,103 +100,19 @@ public class selectOpponent : MonoBehaviour
 		opponent4 = GUIUtils.FindAndFit("opponent4");
 		// Zero-time fades hide every element first so the staggered fade-ins below start from
 		// invisible.
-		iTween.FadeTo(stage1btn.gameObject, iTween.Hash(new object[]
-		{
-			"alpha",
-			0,
-			"time",
-			0
-		}));
-		iTween.FadeTo(opponent1.gameObject, iTween.Hash(new object[]
-		{
-			"alpha",
-			0,
-			"time",
-			0
-		}));
-		iTween.FadeTo(opponent2.gameObject, iTween.Hash(new object[]
-		{
-			"alpha",
-			0,
-			"time",
-			0
-		}));
-		iTween.FadeTo(opponent3.gameObject, iTween.Hash(new object[]
-		{
-			"alpha",
-			0,
-			"time",
-			0
-		}));
-		iTween.FadeTo(opponent4.gameObject, iTween.Hash(new object[]
-		{
-			"alpha",
-			0,
-			"time",
-			0
-		}));
-		iTween.FadeTo(boss1.gameObject, iTween.Hash(new object[]
-		{
-			"alpha",
-			0,
-			"time",
-			0
-		}));
+		iTween.FadeTo(stage1btn.gameObject, iTween.Hash("alpha", 0, "time", 0));
+		iTween.FadeTo(opponent1.gameObject, iTween.Hash("alpha", 0, "time", 0));
+		iTween.FadeTo(opponent2.gameObject, iTween.Hash("alpha", 0, "time", 0));
+		iTween.FadeTo(opponent3.gameObject, iTween.Hash("alpha", 0, "time", 0));
+		iTween.FadeTo(opponent4.gameObject, iTween.Hash("alpha", 0, "time", 0));
+		iTween.FadeTo(boss1.gameObject, iTween.Hash("alpha", 0, "time", 0));
 		// Delays rise from 0.3 to 0.65 seconds so elements appear one after another.
-		iTween.FadeTo(stage1btn.gameObject, iTween.Hash(new object[]
-		{
-			"alpha",
-			1,
-			"time",
-			0.5f,
-			"delay",
-			0.3f
-		}));
-		iTween.FadeTo(opponent1.gameObject, iTween.Hash(new object[]
-		{
-			"alpha",
-			1,
-			"time",
-			0.5f,
-			"delay",
-			0.4
-		}));
-		iTween.FadeTo(opponent2.gameObject, iTween.Hash(new object[]
-		{
-			"alpha",
-			1,
-			"time",
-			0.5f,
-			"delay",
-			0.45f
-		}));
-		iTween.FadeTo(opponent3.gameObject, iTween.Hash(new object[]
-		{
-			"alpha",
-			1,
-			"time",
-			0.5f,
-			"delay",
-			0.55f
-		}));
-		iTween.FadeTo(opponent4.gameObject, iTween.Hash(new object[]
-		{
-			"alpha",
-			1,
-			"time",
-			0.5f,
-			"delay",
-			0.6f
-		}));
-		iTween.FadeTo(boss1.gameObject, iTween.Hash(new object[]
-		{
-			"alpha",
-			1,
-			"time",
-			0.5f,
-			"delay",
-			0.65f
-		}));
+		iTween.FadeTo(stage1btn.gameObject, iTween.Hash("alpha", 1, "time", 0.5f, "delay", 0.3f));
+		iTween.FadeTo(opponent1.gameObject, iTween.Hash("alpha", 1, "time", 0.5f, "delay", 0.4));
+		iTween.FadeTo(opponent2.gameObject, iTween.Hash("alpha", 1, "time", 0.5f, "delay", 0.45f));
+		iTween.FadeTo(opponent3.gameObject, iTween.Hash("alpha", 1, "time", 0.5f, "delay", 0.55f));
+		iTween.FadeTo(opponent4.gameObject, iTween.Hash("alpha", 1, "time", 0.5f, "delay", 0.6f));
+		iTween.FadeTo(boss1.gameObject, iTween.Hash("alpha", 1, "time", 0.5f, "delay", 0.65f));
 	}
 
 	private void Update()
