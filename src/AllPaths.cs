@@ -1,14 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// The race's track pieces, opponents and readouts. rrca is the track chosen with the opponent
-/// and rrc the opponent car that races.
+/// The race's track pieces, opponents and readouts. trackIndex is the track chosen with the
+/// opponent and opponentCarIndex the opponent car that races.
 /// </summary>
 public class AllPaths : MonoBehaviour
 {
 	public static AllPaths mee;
-	public static int rrca = 0;
-	public static int rrc = 0;
+	public static int trackIndex = 0;
+	public static int opponentCarIndex = 0;
 	public static GameObject referencesparkleholder;
 
 	public GameObject[] AllPaths_go;

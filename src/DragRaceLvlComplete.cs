@@ -209,8 +209,8 @@ public class DragRaceLvlComplete : MonoBehaviour
 
 
         // Integer Range excludes the max, so these are always 1 and 3.
-        int Agoodshiftcount = UnityEngine.Random.Range(1,2);
-        int Aperfectshiftcount = UnityEngine.Random.Range(3,4);
+        int opponentGoodShifts = UnityEngine.Random.Range(1,2);
+        int opponentPerfectShifts = UnityEngine.Random.Range(3,4);
 
 
 
@@ -221,10 +221,10 @@ public class DragRaceLvlComplete : MonoBehaviour
         scoreboardTextsValues[5].text = "" + EnemyAi.Maxenemyspeed;
 
         scoreboardTexts[8].text = "Good Shifts";
-        scoreboardTextsValues[6].text = "" + Agoodshiftcount;
+        scoreboardTextsValues[6].text = "" + opponentGoodShifts;
 
         scoreboardTexts[9].text = "Perfect Shifts";
-        scoreboardTextsValues[7].text = "" + Aperfectshiftcount;
+        scoreboardTextsValues[7].text = "" + opponentPerfectShifts;
 
 
         scoreboardTexts[10].text = "Reward $" + lvlcomplete.opponentRewardEarned;

@@ -260,9 +260,9 @@ public class carControlls : MonoBehaviour {
 		
 		if(DragRaceMenu.GameModeis=="practice")
 		{
-			AllPaths.mee.Thiefs_go[AllPaths.rrc].gameObject.GetComponent<opponentGearBox>().enabled=false;
-			AllPaths.mee.Thiefs_go[AllPaths.rrc].gameObject.GetComponent<EnemyAi>().enabled=false;
-			AllPaths.mee. Thiefs_go[AllPaths.rrc].rigidbody.velocity=new Vector3(5,0,0);
+			AllPaths.mee.Thiefs_go[AllPaths.opponentCarIndex].gameObject.GetComponent<opponentGearBox>().enabled=false;
+			AllPaths.mee.Thiefs_go[AllPaths.opponentCarIndex].gameObject.GetComponent<EnemyAi>().enabled=false;
+			AllPaths.mee. Thiefs_go[AllPaths.opponentCarIndex].rigidbody.velocity=new Vector3(5,0,0);
 		}
 	}
 	
@@ -325,7 +325,7 @@ public class carControlls : MonoBehaviour {
 			caranimater.animation["brake"].speed=1;
 			
 			
-		AllPaths.referencesparkleholder=camfollow.mee.sparkleHolderr[AllPaths.rrca];
+		AllPaths.referencesparkleholder=camfollow.mee.sparkleHolderr[AllPaths.trackIndex];
 		AllPaths.referencesparkleholder.SetActive(true); 
 			
 		StartCoroutine("startgame");

@@ -78,9 +78,9 @@ if (lerphero2) {
 			}
 		// Once the thief exceeds 40 units/s in x and the hero is behind it, switch to camera 2 a
 		// single time.
-		if(AllPaths.mee.Thiefs_go[AllPaths.rrc].rigidbody.velocity.x > 40){
+		if(AllPaths.mee.Thiefs_go[AllPaths.opponentCarIndex].rigidbody.velocity.x > 40){
 			
-				if(camfollow.mee.HeroCar.transform.position.x < AllPaths.mee.Thiefs_go[AllPaths.rrc].transform.position.x && !decresvalue){
+				if(camfollow.mee.HeroCar.transform.position.x < AllPaths.mee.Thiefs_go[AllPaths.opponentCarIndex].transform.position.x && !decresvalue){
 					camfollow.mee.CamRef = camfollow.mee.AllCameras[2];
 					decresvalue = true;
 					camfollow.CamtobeLerp = true;
@@ -149,7 +149,7 @@ if (lerphero2) {
 				if (obj.gameObject.tag == "Theif") {
 			print("move it ");
 						lerptheif = true;
-						theifcar = AllPaths.mee.Thiefs_go [AllPaths.rrc];
+						theifcar = AllPaths.mee.Thiefs_go [AllPaths.opponentCarIndex];
 						Invoke ("stoplerp", 1f);
 				}
 				
@@ -164,7 +164,7 @@ if (lerphero2) {
 		// camera 4 with 0.
 		if(name == "CamTrigger"){
 				if(winneris=="none"){
-					   if(camfollow.mee.HeroCar.transform.position.x > AllPaths.mee.Thiefs_go[AllPaths.rrc].transform.position.x){
+					   if(camfollow.mee.HeroCar.transform.position.x > AllPaths.mee.Thiefs_go[AllPaths.opponentCarIndex].transform.position.x){
 					camfollow.mee.CamRef = camfollow.mee.AllCameras [1] ;
 					camfollow.mee.XAmount =6f ;
 				   }

@@ -137,7 +137,7 @@ public class multiGuiholder_cyviza : MonoBehaviour {
 
 
         currentOpponentNumber = opponentNumber - 1;
-        AllPaths.rrca = trackNumber[opponentNumber - 1];
+        AllPaths.trackIndex = trackNumber[opponentNumber - 1];
 
         print ("current opponent number "+currentOpponentNumber);
 		// The opponent tapped is raced, whether or not a stage was just cleared.

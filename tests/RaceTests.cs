@@ -74,7 +74,7 @@ namespace Tests
 			p.Do ("tap select_gui", "wait 1");
 			Assert.Equal ("MainGame", p.Scene);
 			Assert.Equal (2, p.Get ("multiGuiholder_cyviza", "currentOpponentNumber"));
-			Assert.Equal (1, p.Get ("AllPaths", "rrca"));
+			Assert.Equal (1, p.Get ("AllPaths", "trackIndex"));
 		}
 
 		[Theory]
